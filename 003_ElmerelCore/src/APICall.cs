@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Java.Util;
 using Newtonsoft.Json;
 
 namespace Elmerel.Core
@@ -26,7 +25,7 @@ namespace Elmerel.Core
         /// Ends with a slash, so endpoint names are appended without a leading one: URL + "login"
         /// gives this base followed directly by "login".
         /// </summary>
-        private string URL = "https://api.service.example/v1/";
+        private string URL = Environment.GetEnvironmentVariable("ELMEREL_API_URL") ?? "https://api.service.example/v1/";
 
         /// <summary>
         /// Sends one request and returns the raw response body as text. Only a method value of
@@ -78,8 +77,7 @@ namespace Elmerel.Core
          */
         public async Task<UserJsonObject> login(string username, string pass)
         {
-            // Login reports failure on Authenticate, not on Status as the other methods do. Any
-            // exception, network or parsing, yields a new UserJsonObject whose Authenticate is
+            // Any exception, network or parsing, yields a new UserJsonObject whose status Type is
             // "error".
             try
             {
@@ -98,7 +96,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 UserJsonObject data = new UserJsonObject();
-                data.Authenticate = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
 
@@ -128,7 +126,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 SignUp data = new SignUp();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
 
@@ -169,8 +167,8 @@ namespace Elmerel.Core
          */
         public async Task<Feed> getFeed(string session_id)
         {
-            // First page of the main feed. On failure Post is set to an empty list as well as
-            // Status "error", so a caller can iterate Post on this path without a null check.
+            // First page of the main feed. On failure data is set to an empty list as well as
+            // status "error", so a caller can iterate data on this path without a null check.
             try
             {
                 List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>()
@@ -185,8 +183,8 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Feed data = new Feed();
-                data.Post = new List<Status>();
-                data.Status = "error";
+                data.data = new List<DataFeed>();
+                data.status = new StatusFeed { Type = "error" };
                 return data;
             }
         }
@@ -213,7 +211,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Status data = new Status();
-                data.Status = "error";
+                data.Type = "error";
                 return data;
             }
         }
@@ -244,7 +242,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Status data = new Status();
-                data.Status = "error";
+                data.Type = "error";
                 return data;
             }
 
@@ -276,7 +274,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Status data = new Status();
-                data.Status = "error";
+                data.Type = "error";
                 return data;
             }
 
@@ -303,7 +301,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Status data = new Status();
-                data.Status = "error";
+                data.Type = "error";
                 return data;
             }
 
@@ -317,7 +315,7 @@ namespace Elmerel.Core
         public async Task<Feed> GetMoreFeeds(string timestamp , string session_id)
         {
             // Next page of the main feed. timestamp is forwarded unparsed as the cursor and is not
-            // checked for format. The failure result matches getFeed, with an empty Post list.
+            // checked for format. The failure result matches getFeed, with an empty data list.
             try
             {
                 List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
@@ -332,8 +330,8 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Feed data = new Feed();
-                data.Post = new List<Status>();
-                data.Status = "error";
+                data.data = new List<DataFeed>();
+                data.status = new StatusFeed { Type = "error" };
                 return data;
             }
 
@@ -365,8 +363,8 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Feed data = new Feed();
-                data.Post = new List<Status>();
-                data.Status = "error";
+                data.data = new List<DataFeed>();
+                data.status = new StatusFeed { Type = "error" };
                 return data;
             }
 
@@ -396,7 +394,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 FeedSingle data = new FeedSingle();
-                data.Status = "error";
+                data.status = new StatusFeed { Type = "error" };
                 return data;
             }
         }
@@ -425,7 +423,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 ListComments data = new ListComments();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -455,7 +453,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Status data = new Status();
-                data.Status = "error";
+                data.Type = "error";
                 return data;
             }
         }
@@ -481,7 +479,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 NotificationCount data = new NotificationCount();
-                data.Status = "error";
+                data.Status = new Status { Type = "error" };
                 return data;
             }
 
@@ -507,7 +505,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Notification data = new Notification();
-                data.Status = "error";
+                data.Status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -535,7 +533,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Status data = new Status();
-                data.Status = "error";
+                data.Type = "error";
                 return data;
             }
         }
@@ -566,7 +564,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Manga data = new Manga();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -596,7 +594,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Manga data = new Manga();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -625,8 +623,8 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Feed data = new Feed();
-                data.Post = new List<Status>();
-                data.Status = "error";
+                data.data = new List<DataFeed>();
+                data.status = new StatusFeed { Type = "error" };
                 return data;
             }
 
@@ -641,7 +639,7 @@ namespace Elmerel.Core
         public async Task<Feed> GetMoreListFeedByUser(string session_id, string user_id, string timestamp)
         {
             // Parameter order is session_id, user_id, timestamp. The failure result carries an
-            // empty Post list like the other feed queries.
+            // empty data list like the other feed queries.
             try
             {
                 List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
@@ -658,8 +656,8 @@ namespace Elmerel.Core
             catch (Exception e)
             {
                 Feed data = new Feed();
-                data.Post = new List<Status>();
-                data.Status = "error";
+                data.data = new List<DataFeed>();
+                data.status = new StatusFeed { Type = "error" };
                 return data;
             }
 
@@ -690,7 +688,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Status data = new Status();
-                data.Status = "error";
+                data.Type = "error";
                 return data;
             }
         }
@@ -717,7 +715,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Friends data = new Friends();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -745,7 +743,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Friends data = new Friends();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -757,7 +755,7 @@ namespace Elmerel.Core
          */
         public async Task<Feed> GetFavoriteFeed(string session_id, string user_id)
         {
-            // Favourites of user_id. Failure returns an empty Post list with Status "error", like
+            // Favourites of user_id. Failure returns an empty data list with Status "error", like
             // the other feed queries.
             try
             {
@@ -774,8 +772,8 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Feed data = new Feed();
-                data.Post = new List<Status>();
-                data.Status = "error";
+                data.data = new List<DataFeed>();
+                data.status = new StatusFeed { Type = "error" };
                 return data;
             }
 
@@ -803,7 +801,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 UserInfo data = new UserInfo();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
 
@@ -833,7 +831,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Follow data = new Follow();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -861,7 +859,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Follow data = new Follow();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -890,7 +888,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Friends data = new Friends();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -919,7 +917,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 FriendsDelete data = new FriendsDelete();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
 
@@ -949,7 +947,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Follow data = new Follow();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -978,7 +976,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Follow data = new Follow();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
 
@@ -1011,7 +1009,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 MangaAnimeState data = new MangaAnimeState();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -1044,7 +1042,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 MangaAnimeState data = new MangaAnimeState();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
 
@@ -1074,7 +1072,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 MangaAnimeState data = new MangaAnimeState();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
 
@@ -1105,7 +1103,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 MangaAnimeState data = new MangaAnimeState();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -1139,7 +1137,7 @@ namespace Elmerel.Core
             catch (Exception e)
             {
                 MangaAnimeState data = new MangaAnimeState();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -1171,7 +1169,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 MangaAnimeState data = new MangaAnimeState();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -1202,7 +1200,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 MangaAnimeAlphabet data = new MangaAnimeAlphabet();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -1233,7 +1231,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 MangaAnimeAlphabet data = new MangaAnimeAlphabet();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -1262,7 +1260,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Seasons data = new Seasons();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -1294,7 +1292,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 MangaAnimeState data = new MangaAnimeState();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -1320,7 +1318,277 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 Chart data = new Chart();
-                data.Status = "error";
+                data.status = new Status { Type = "error" };
+                return data;
+            }
+        }
+
+        /*
+         * Funtion to get the news bots a new user can follow
+         * Parameter session_id string
+         */
+        public async Task<FeedNews> GetBots(string session_id)
+        {
+            try
+            {
+                List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
+                    new KeyValuePair<string, string>("session_id", session_id),
+                    new KeyValuePair<string, string>("auth", private_key),
+
+                };
+                var response = await Request(data_post, URL + "get_bots");
+                FeedNews data = JsonConvert.DeserializeObject<FeedNews>(response);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                FeedNews data = new FeedNews();
+                data.status = new Status { Type = "error" };
+                return data;
+            }
+        }
+
+        /*
+         * Funtion to get the users with the most karma
+         * Parameter session_id string
+         */
+        public async Task<Users> GetUsersByKarma(string session_id)
+        {
+            try
+            {
+                List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
+                    new KeyValuePair<string, string>("session_id", session_id),
+                    new KeyValuePair<string, string>("auth", private_key),
+
+                };
+                var response = await Request(data_post, URL + "get_users_karma");
+                Users data = JsonConvert.DeserializeObject<Users>(response);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                Users data = new Users();
+                data.status = new Status { Type = "error" };
+                return data;
+            }
+        }
+
+        /*
+         * Funtion to import the list of the user from another site
+         * Parameter session_id string
+         * Parameter user_id string
+         * Parameter username string
+         * Parameter site string
+         */
+        public async Task<GeneralStatus> ImportList(string session_id, string user_id, string username, string site)
+        {
+            try
+            {
+                List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
+                    new KeyValuePair<string, string>("session_id", session_id),
+                    new KeyValuePair<string, string>("auth", private_key),
+                    new KeyValuePair<string, string>("user_id", user_id),
+                    new KeyValuePair<string, string>("username", username),
+                    new KeyValuePair<string, string>("site", site),
+                };
+                var response = await Request(data_post, URL + "import_list");
+                GeneralStatus data = JsonConvert.DeserializeObject<GeneralStatus>(response);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                GeneralStatus data = new GeneralStatus();
+                data.status = new Status { Type = "error" };
+                return data;
+            }
+        }
+
+        /*
+         * Funtion to mark the first-run wizard of the user as done
+         * Parameter user_id string
+         * Parameter session_id string
+         */
+        public async Task<GeneralStatus> UpdateWelcome(string user_id, string session_id)
+        {
+            try
+            {
+                List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
+                    new KeyValuePair<string, string>("session_id", session_id),
+                    new KeyValuePair<string, string>("auth", private_key),
+                    new KeyValuePair<string, string>("user_id", user_id),
+                };
+                var response = await Request(data_post, URL + "update_welcome");
+                GeneralStatus data = JsonConvert.DeserializeObject<GeneralStatus>(response);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                GeneralStatus data = new GeneralStatus();
+                data.status = new Status { Type = "error" };
+                return data;
+            }
+        }
+
+        /*
+         * Funtion to get the about us text
+         * Parameter session_id string
+         */
+        public async Task<AboutUs> GetAboutUsInfo(string session_id)
+        {
+            try
+            {
+                List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
+                    new KeyValuePair<string, string>("session_id", session_id),
+                    new KeyValuePair<string, string>("auth", private_key),
+
+                };
+                var response = await Request(data_post, URL + "about_us");
+                AboutUs data = JsonConvert.DeserializeObject<AboutUs>(response);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                AboutUs data = new AboutUs();
+                data.status = new Status { Type = "error" };
+                return data;
+            }
+        }
+
+        /*
+         * Funtion to get the detail of a Manga or Anime
+         * Parameter session_id string
+         * Parameter serie_id string
+         * Parameter section string
+         */
+        public async Task<MangaAnimeInfo> GetMangaAnimeDetailInfo(string session_id, string serie_id, string section)
+        {
+            try
+            {
+                List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
+                    new KeyValuePair<string, string>("session_id", session_id),
+                    new KeyValuePair<string, string>("auth", private_key),
+                    new KeyValuePair<string, string>("series_id", serie_id),
+                };
+                var response = await Request(data_post, URL + section + "/detail");
+                MangaAnimeInfo data = JsonConvert.DeserializeObject<MangaAnimeInfo>(response);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                MangaAnimeInfo data = new MangaAnimeInfo();
+                data.status = new Status { Type = "error" };
+                return data;
+            }
+        }
+
+        /*
+         * Funtion to subscribe the user to a Manga or Anime
+         * Parameter session_id string
+         * Parameter section string
+         * Parameter series_id string
+         */
+        public async Task<GeneralStatus> SerieSuscribe(string session_id, string section, string series_id)
+        {
+            try
+            {
+                List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
+                    new KeyValuePair<string, string>("session_id", session_id),
+                    new KeyValuePair<string, string>("auth", private_key),
+                    new KeyValuePair<string, string>("series_id", series_id),
+                };
+                var response = await Request(data_post, URL + section + "/subscribe");
+                GeneralStatus data = JsonConvert.DeserializeObject<GeneralStatus>(response);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                GeneralStatus data = new GeneralStatus();
+                data.status = new Status { Type = "error" };
+                return data;
+            }
+        }
+
+        /*
+         * Funtion to unsubscribe the user of a Manga or Anime
+         * Parameter session_id string
+         * Parameter section string
+         * Parameter series_id string
+         */
+        public async Task<GeneralStatus> SerieUnsuscribe(string session_id, string section, string series_id)
+        {
+            try
+            {
+                List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
+                    new KeyValuePair<string, string>("session_id", session_id),
+                    new KeyValuePair<string, string>("auth", private_key),
+                    new KeyValuePair<string, string>("series_id", series_id),
+                };
+                var response = await Request(data_post, URL + section + "/unsubscribe");
+                GeneralStatus data = JsonConvert.DeserializeObject<GeneralStatus>(response);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                GeneralStatus data = new GeneralStatus();
+                data.status = new Status { Type = "error" };
+                return data;
+            }
+        }
+
+        /*
+         * Funtion to add or update a Manga or Anime in the list of the user
+         * Parameter session_id string
+         * Parameter section string
+         * Parameter series_id string
+         * Parameter status string
+         * Parameter episodes string
+         */
+        public async Task<GeneralStatus> AddToList(string session_id, string section, string series_id, string status, string episodes)
+        {
+            try
+            {
+                List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
+                    new KeyValuePair<string, string>("session_id", session_id),
+                    new KeyValuePair<string, string>("auth", private_key),
+                    new KeyValuePair<string, string>("series_id", series_id),
+                    new KeyValuePair<string, string>("state", status),
+                    new KeyValuePair<string, string>("episodes", episodes),
+                };
+                var response = await Request(data_post, URL + section + "/user_list");
+                GeneralStatus data = JsonConvert.DeserializeObject<GeneralStatus>(response);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                GeneralStatus data = new GeneralStatus();
+                data.status = new Status { Type = "error" };
+                return data;
+            }
+        }
+
+        /*
+         * Funtion to get the reviews of a Manga or Anime
+         * Parameter session_id string
+         * Parameter section string
+         * Parameter series_id string
+         */
+        public async Task<Review> GetReviews(string session_id, string section, string series_id)
+        {
+            try
+            {
+                List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
+                    new KeyValuePair<string, string>("session_id", session_id),
+                    new KeyValuePair<string, string>("auth", private_key),
+                    new KeyValuePair<string, string>("series_id", series_id),
+                };
+                var response = await Request(data_post, URL + section + "/reviews");
+                Review data = JsonConvert.DeserializeObject<Review>(response);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                Review data = new Review();
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
