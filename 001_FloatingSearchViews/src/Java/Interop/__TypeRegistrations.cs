@@ -23,7 +23,7 @@ namespace Java.Interop {
 						"com/pelberen/floatingsearchview",
 						"com/pelberen/floatingsearchview/suggestions",
 						"com/pelberen/floatingsearchview/util",
-						"com/pelberen/floatingsearchview/util/adapter",
+						"com/arlib/floatingsearchview/util/adapter",
 					},
 					new Converter<string, Type>[] {
 						lookup_com_pelberen_floatingsearchview_package, 
@@ -80,9 +80,9 @@ namespace Java.Interop {
 		{
 			if (package_com_pelberen_floatingsearchview_util_adapter_mappings == null)
 				package_com_pelberen_floatingsearchview_util_adapter_mappings = new string[] {
-					"com/pelberen/floatingsearchview/util/adapter/GestureDetectorListenerAdapter:FloatingSearchViews.Utils.Adapters.GestureDetectorListenerAdapter",
-					"com/pelberen/floatingsearchview/util/adapter/OnItemTouchListenerAdapter:FloatingSearchViews.Utils.Adapters.OnItemTouchListenerAdapter",
-					"com/pelberen/floatingsearchview/util/adapter/TextWatcherAdapter:FloatingSearchViews.Utils.Adapters.TextWatcherAdapter",
+					"com/arlib/floatingsearchview/util/adapter/GestureDetectorListenerAdapter:FloatingSearchViews.Utils.Adapters.GestureDetectorListenerAdapter",
+					"com/arlib/floatingsearchview/util/adapter/OnItemTouchListenerAdapter:FloatingSearchViews.Utils.Adapters.OnItemTouchListenerAdapter",
+					"com/arlib/floatingsearchview/util/adapter/TextWatcherAdapter:FloatingSearchViews.Utils.Adapters.TextWatcherAdapter",
 				};
 			return Lookup (package_com_pelberen_floatingsearchview_util_adapter_mappings, klass);
 		}

@@ -157,5 +157,57 @@ namespace FloatingSearchViews.Utils.Adapters
 			@object.OnTouchEvent(object2, object3);
 		}
 
+		[Register ("onInterceptTouchEvent", "(Landroid/support/v7/widget/RecyclerView;Landroid/view/MotionEvent;)Z", "GetOnInterceptTouchEvent_Landroid_support_v7_widget_RecyclerView_Landroid_view_MotionEvent_Handler")]
+		public virtual bool OnInterceptTouchEvent (global::Android.Support.V7.Widget.RecyclerView rv, global::Android.Views.MotionEvent e)
+		{
+			if (id_onInterceptTouchEvent_Landroid_support_v7_widget_RecyclerView_Landroid_view_MotionEvent_ == IntPtr.Zero)
+				id_onInterceptTouchEvent_Landroid_support_v7_widget_RecyclerView_Landroid_view_MotionEvent_ = JNIEnv.GetMethodID (class_ref, "onInterceptTouchEvent", "(Landroid/support/v7/widget/RecyclerView;Landroid/view/MotionEvent;)Z");
+			try {
+				JValue[] __args = new JValue [2];
+				__args [0] = new JValue (rv);
+				__args [1] = new JValue (e);
+
+				if (GetType () == ThresholdType)
+					return JNIEnv.CallBooleanMethod (Handle, id_onInterceptTouchEvent_Landroid_support_v7_widget_RecyclerView_Landroid_view_MotionEvent_, __args);
+				else
+					return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "onInterceptTouchEvent", "(Landroid/support/v7/widget/RecyclerView;Landroid/view/MotionEvent;)Z"), __args);
+			} finally {
+			}
+		}
+
+		[Register ("onRequestDisallowInterceptTouchEvent", "(Z)V", "GetOnRequestDisallowInterceptTouchEvent_ZHandler")]
+		public virtual void OnRequestDisallowInterceptTouchEvent (bool disallowIntercept)
+		{
+			if (id_onRequestDisallowInterceptTouchEvent_Z == IntPtr.Zero)
+				id_onRequestDisallowInterceptTouchEvent_Z = JNIEnv.GetMethodID (class_ref, "onRequestDisallowInterceptTouchEvent", "(Z)V");
+			try {
+				JValue[] __args = new JValue [1];
+				__args [0] = new JValue (disallowIntercept);
+
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_onRequestDisallowInterceptTouchEvent_Z, __args);
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "onRequestDisallowInterceptTouchEvent", "(Z)V"), __args);
+			} finally {
+			}
+		}
+
+		[Register ("onTouchEvent", "(Landroid/support/v7/widget/RecyclerView;Landroid/view/MotionEvent;)V", "GetOnTouchEvent_Landroid_support_v7_widget_RecyclerView_Landroid_view_MotionEvent_Handler")]
+		public virtual void OnTouchEvent (global::Android.Support.V7.Widget.RecyclerView rv, global::Android.Views.MotionEvent e)
+		{
+			if (id_onTouchEvent_Landroid_support_v7_widget_RecyclerView_Landroid_view_MotionEvent_ == IntPtr.Zero)
+				id_onTouchEvent_Landroid_support_v7_widget_RecyclerView_Landroid_view_MotionEvent_ = JNIEnv.GetMethodID (class_ref, "onTouchEvent", "(Landroid/support/v7/widget/RecyclerView;Landroid/view/MotionEvent;)V");
+			try {
+				JValue[] __args = new JValue [2];
+				__args [0] = new JValue (rv);
+				__args [1] = new JValue (e);
+
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_onTouchEvent_Landroid_support_v7_widget_RecyclerView_Landroid_view_MotionEvent_, __args);
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "onTouchEvent", "(Landroid/support/v7/widget/RecyclerView;Landroid/view/MotionEvent;)V"), __args);
+			} finally {
+			}
+		}
 	}
 }

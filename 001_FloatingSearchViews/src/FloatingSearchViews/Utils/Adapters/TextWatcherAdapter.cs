@@ -218,5 +218,62 @@ namespace FloatingSearchViews.Utils.Adapters
 				javased.Dispose();
 			}
 		}
+
+		[Register ("afterTextChanged", "(Landroid/text/Editable;)V", "GetAfterTextChanged_Landroid_text_Editable_Handler")]
+		public virtual void AfterTextChanged (global::Android.Text.IEditable s)
+		{
+			if (id_afterTextChanged_Landroid_text_Editable_ == IntPtr.Zero)
+				id_afterTextChanged_Landroid_text_Editable_ = JNIEnv.GetMethodID (class_ref, "afterTextChanged", "(Landroid/text/Editable;)V");
+			try {
+				JValue[] __args = new JValue [1];
+				__args [0] = new JValue (s);
+
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_afterTextChanged_Landroid_text_Editable_, __args);
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "afterTextChanged", "(Landroid/text/Editable;)V"), __args);
+			} finally {
+			}
+		}
+
+		[Register ("beforeTextChanged", "(Ljava/lang/CharSequence;III)V", "GetBeforeTextChanged_Ljava_lang_CharSequence_IIIHandler")]
+		public virtual void BeforeTextChanged (global::Java.Lang.ICharSequence s, int start, int count, int after)
+		{
+			if (id_beforeTextChanged_Ljava_lang_CharSequence_III == IntPtr.Zero)
+				id_beforeTextChanged_Ljava_lang_CharSequence_III = JNIEnv.GetMethodID (class_ref, "beforeTextChanged", "(Ljava/lang/CharSequence;III)V");
+			try {
+				JValue[] __args = new JValue [4];
+				__args [0] = new JValue (s);
+				__args [1] = new JValue (start);
+				__args [2] = new JValue (count);
+				__args [3] = new JValue (after);
+
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_beforeTextChanged_Ljava_lang_CharSequence_III, __args);
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "beforeTextChanged", "(Ljava/lang/CharSequence;III)V"), __args);
+			} finally {
+			}
+		}
+
+		[Register ("onTextChanged", "(Ljava/lang/CharSequence;III)V", "GetOnTextChanged_Ljava_lang_CharSequence_IIIHandler")]
+		public virtual void OnTextChanged (global::Java.Lang.ICharSequence s, int start, int before, int count)
+		{
+			if (id_onTextChanged_Ljava_lang_CharSequence_III == IntPtr.Zero)
+				id_onTextChanged_Ljava_lang_CharSequence_III = JNIEnv.GetMethodID (class_ref, "onTextChanged", "(Ljava/lang/CharSequence;III)V");
+			try {
+				JValue[] __args = new JValue [4];
+				__args [0] = new JValue (s);
+				__args [1] = new JValue (start);
+				__args [2] = new JValue (before);
+				__args [3] = new JValue (count);
+
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_onTextChanged_Ljava_lang_CharSequence_III, __args);
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "onTextChanged", "(Ljava/lang/CharSequence;III)V"), __args);
+			} finally {
+			}
+		}
 	}
 }
