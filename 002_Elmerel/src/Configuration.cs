@@ -31,6 +31,7 @@ namespace Elmerel
 			{
 				try
 				{
+					db.CreateTable<UserLogin>();
 
 					UserLogin userLogin = new UserLogin ();
 					userLogin.User = user;

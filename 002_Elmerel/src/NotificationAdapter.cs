@@ -9,6 +9,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Elmerel.Core;
+using Notification = Elmerel.Core.Notification;
 using Square.Picasso;
 using LearnXamarin;
 

@@ -7,6 +7,7 @@ using Android.Views;
 using Android.Widget;
 using Android.Support.V7.Widget;
 using Elmerel.Core;
+using Notification = Elmerel.Core.Notification;
 using Newtonsoft.Json;
 
 namespace Elmerel

@@ -8,6 +8,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Elmerel.Core;
+using Notification = Elmerel.Core.Notification;
 
 namespace Elmerel
 {

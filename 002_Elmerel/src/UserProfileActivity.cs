@@ -59,8 +59,8 @@ namespace Elmerel
 			base.OnCreate(savedInstanceState);
 			SetContentView(Resource.Layout.UserProfile);
 
-			var floatingActionButton = FindViewById<Android.Support.Design.Widget.FloatingActionButton>(Resource.Id.myFAB);
-			var floatingActionButtonAnime = FindViewById<Android.Support.Design.Widget.FloatingActionButton>(Resource.Id.animeFilter);
+			var floatingActionButton = FindViewById<Android.Support.Design.Widget.FloatingActionButton>(Resource.Id.fab);
+			var floatingActionButtonAnime = FindViewById<Android.Support.Design.Widget.FloatingActionButton>(Resource.Id.fabAnime);
 
 			GAService.GetGASInstance().Track_App_Page("User profile");
 

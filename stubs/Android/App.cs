@@ -99,7 +99,7 @@ namespace Android.App
         static readonly List<Dialog> dialogs = new();
         static readonly List<string> log = new();
 
-        public static new Context Context { get; } = new Application();
+        public static Context Context { get; } = new Application();
         public static UiThread UiThread { get; private set; } = new UiThread();
 
         /// <summary>The activities from the bottom of the back stack to the one shown.</summary>
@@ -107,7 +107,8 @@ namespace Android.App
 
         public static Activity Current { get { lock (stack) return stack.LastOrDefault(); } }
 
-        public static IReadOnlyList<Dialog> Dialogs { get { lock (dialogs) return dialogs.Where(d => d.IsShowing).ToList(); } }
+        /// <summary>The open dialogs of the activity shown.</summary>
+        public static IReadOnlyList<Dialog> Dialogs { get { lock (dialogs) return dialogs.Where(d => d.IsShowing && d.Context == Current).ToList(); } }
 
         /// <summary>True after the app sent the user to the home screen.</summary>
         public static bool AtHome { get; private set; }
@@ -190,6 +191,9 @@ namespace Android.App
                 activity.RequestCode = requestCode;
                 Message("started " + intent.Component.Name + string.Concat(intent.Extras.Select(e => $" {e.Key}={e.Value}")));
                 previous?.Pause();
+                if (intent.Flags.HasFlag(ActivityFlags.ClearTask))
+                    foreach (var old in Activities)
+                        old.Finish();
                 lock (stack) stack.Add(activity);
                 activity.Create();
                 if (Current == activity)
@@ -473,9 +477,13 @@ namespace Android.App
                 return this;
             }
 
+            protected virtual AlertDialog NewDialog(Context context) => new AlertDialog(context);
+
             public AlertDialog Create()
             {
-                var dialog = new AlertDialog(context) { Title = title, Message = message };
+                var dialog = NewDialog(context);
+                dialog.Title = title;
+                dialog.Message = message;
                 dialog.ContentView = view;
                 dialog.SetCanceledOnTouchOutside(cancelable);
                 foreach (var (text, which, handler) in buttons)

@@ -163,7 +163,7 @@ namespace Android.Content.Res
         static Type resourceClass;
         static string folder;
         static readonly Dictionary<(string Kind, int Id), string> names = new();
-        static readonly Dictionary<(string Kind, string Name), int> ids = new();
+        static readonly Dictionary<(string Kind, string Name), int> ids = new(), lowerIds = new();
 
         public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics { WidthPixels = 1080, HeightPixels = 1920, Density = 3f };
 
@@ -187,13 +187,15 @@ namespace Android.Content.Res
             folder = Path.Combine(Path.GetDirectoryName(resource.Assembly.Location), "Resources");
             names.Clear();
             ids.Clear();
+            lowerIds.Clear();
             foreach (var kind in new[] { resource, typeof(global::Android.Resource) })
                 foreach (var nested in kind.GetNestedTypes())
                     foreach (var field in nested.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
                     {
                         int id = (int)field.GetValue(null);
                         names.TryAdd((nested.Name, id), field.Name);
-                        ids.TryAdd((nested.Name, field.Name.ToLowerInvariant()), id);
+                        ids.TryAdd((nested.Name, field.Name), id);
+                        lowerIds.TryAdd((nested.Name, field.Name.ToLowerInvariant()), id);
                     }
         }
 
@@ -213,7 +215,9 @@ namespace Android.Content.Res
         /// <summary>The name of a resource id of the given kind (Id, Layout, String, Drawable, Menu, ...), or null.</summary>
         public static string NameOf(string kind, int id) => ResourceClass != null && names.TryGetValue((kind, id), out var n) ? n : null;
 
-        public static int IdOf(string kind, string name) => ResourceClass != null && ids.TryGetValue((kind, name.Replace('.', '_').ToLowerInvariant()), out var id) ? id : 0;
+        /// <summary>The id of a resource by its name: as written, else ignoring case (file names are lower-case for aapt).</summary>
+        public static int IdOf(string kind, string name) =>
+            ResourceClass != null && (ids.TryGetValue((kind, name.Replace('.', '_')), out var id) || lowerIds.TryGetValue((kind, name.Replace('.', '_').ToLowerInvariant()), out id)) ? id : 0;
 
         static XDocument Load(string dir, string name)
         {
@@ -307,12 +311,13 @@ namespace Android.Content.Res
         }
 
         /// <summary>"TextView" is found among the framework's widgets; a dotted name such as
-        /// "android.support.v7.widget.RecyclerView" or "elmerel.MyView" is matched to a class of the same full name.</summary>
+        /// "android.support.v7.widget.RecyclerView" is matched to a class of the same full name or Java name.</summary>
         static Type ViewType(string name)
         {
             var assemblies = new[] { typeof(View).Assembly, ResourceClass.Assembly };
             if (name.Contains('.'))
-                return assemblies.SelectMany(a => a.GetTypes()).FirstOrDefault(t => string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase) && typeof(View).IsAssignableFrom(t));
+                return assemblies.SelectMany(a => a.GetTypes()).FirstOrDefault(t => typeof(View).IsAssignableFrom(t)
+                    && (string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase) || t.GetCustomAttribute<Android.Runtime.RegisterAttribute>()?.Name == name.Replace('.', '/')));
             return new[] { "Android.Widget.", "Android.Views.", "Android.Webkit." }.Select(ns => typeof(View).Assembly.GetType(ns + name)).FirstOrDefault(t => t != null);
         }
 

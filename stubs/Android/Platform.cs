@@ -47,6 +47,47 @@ namespace Android.OS
 
     public class PersistableBundle : Bundle { }
 
+    /// <summary>Ticks on the UI thread every interval until the time is up, then finishes.</summary>
+    public abstract class CountDownTimer : Java.Lang.Object
+    {
+        readonly long millisInFuture, countDownInterval;
+        System.Threading.Timer timer;
+        DateTime end;
+
+        protected CountDownTimer(long millisInFuture, long countDownInterval)
+        {
+            this.millisInFuture = millisInFuture;
+            this.countDownInterval = countDownInterval;
+        }
+
+        public abstract void OnTick(long millisUntilFinished);
+
+        public abstract void OnFinish();
+
+        public CountDownTimer Start()
+        {
+            Cancel();
+            end = DateTime.UtcNow.AddMilliseconds(millisInFuture);
+            timer = new System.Threading.Timer(_ => Android.App.Application.UiThread.Post(__ => Tick(), null), null, 0, countDownInterval);
+            return this;
+        }
+
+        public void Cancel()
+        {
+            timer?.Dispose();
+            timer = null;
+        }
+
+        void Tick()
+        {
+            long left = (long)(end - DateTime.UtcNow).TotalMilliseconds;
+            if (timer == null) return;
+            if (left > 0) { OnTick(left); return; }
+            Cancel();
+            OnFinish();
+        }
+    }
+
     public static class Build
     {
         public static class VERSION
@@ -143,6 +184,11 @@ namespace Android.Graphics
     {
         public int Width { get; set; }
         public int Height { get; set; }
+
+        public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height) =>
+            x == 0 && y == 0 && width == source.Width && height == source.Height ? source : new Bitmap { Width = width, Height = height };
+
+        public void Recycle() { }
     }
 }
 

@@ -16,6 +16,7 @@ namespace Square.Picasso
     public interface ITransformation : global::Android.Runtime.IJavaObject
     {
         string Key { get; }
+        Android.Graphics.Bitmap Transform(Android.Graphics.Bitmap source);
     }
 
     public class Picasso : Java.Lang.Object
@@ -48,6 +49,7 @@ namespace Square.Picasso
 
 namespace Android.Gms.Common
 {
+    [global::Android.Runtime.Register("com/google/android/gms/common/SignInButton")]
     public class SignInButton : FrameLayout
     {
         public SignInButton(Context context) : base(context) { }
@@ -86,6 +88,7 @@ namespace Android.Gms.Ads
     }
 
     /// <summary>An ad banner that never loads an ad.</summary>
+    [global::Android.Runtime.Register("com/google/android/gms/ads/AdView")]
     public class AdView : FrameLayout
     {
         public AdView(Context context) : base(context) { }
@@ -138,6 +141,7 @@ namespace Xamarin.Facebook.Login
 
 namespace Xamarin.Facebook.Login.Widget
 {
+    [global::Android.Runtime.Register("com/facebook/login/widget/LoginButton")]
     public class LoginButton : Button
     {
         public LoginButton(Context context) : base(context) { }
@@ -217,12 +221,32 @@ namespace Gcm.Client
         public static void UnRegister(Context context) => registrationId = "";
     }
 
-    public abstract class GcmBroadcastReceiverBase<T> : Android.Content.BroadcastReceiver { }
 }
 
-namespace Android.Content
+namespace Android.Gms.Analytics
 {
-    public abstract class BroadcastReceiver : Java.Lang.Object { }
+    /// <summary>Analytics that report nothing anywhere.</summary>
+    public class GoogleAnalytics : Java.Lang.Object
+    {
+        public static GoogleAnalytics GetInstance(Context context) => new GoogleAnalytics();
+
+        public Tracker NewTracker(string trackingId) => new Tracker();
+    }
+
+    public class Tracker : Java.Lang.Object
+    {
+        public void SetScreenName(string screenName) { }
+
+        public void Send(IDictionary<string, string> hit) { }
+    }
+
+    public static class HitBuilders
+    {
+        public class ScreenViewBuilder : Java.Lang.Object
+        {
+            public IDictionary<string, string> Build() => new Dictionary<string, string>();
+        }
+    }
 }
 
 namespace Com.Google.Android.Youtube.Player
@@ -245,6 +269,7 @@ namespace Com.Google.Android.Youtube.Player
     public class YouTubeBaseActivity : Activity { }
 
     /// <summary>The player view keeps the key it was initialized with; no video plays here.</summary>
+    [global::Android.Runtime.Register("com/google/android/youtube/player/YouTubePlayerView")]
     public class YouTubePlayerView : ViewGroup, IYouTubePlayerProvider
     {
         public YouTubePlayerView(Context context) : base(context) { }
@@ -270,6 +295,7 @@ namespace ViewPagerIndicator
     }
 
     /// <summary>Dots under a pager: it follows the pager and passes its page changes on.</summary>
+    [global::Android.Runtime.Register("com/viewpagerindicator/CirclePageIndicator")]
     public class CirclePageIndicator : View, PageIndicator
     {
         ViewPager.IOnPageChangeListener listener;

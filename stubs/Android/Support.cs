@@ -336,6 +336,12 @@ namespace Android.Support.V7.App
         public new class Builder : Android.App.AlertDialog.Builder
         {
             public Builder(Context context) : base(context) { }
+
+            protected override Android.App.AlertDialog NewDialog(Context context) => new AlertDialog(context);
+
+            public new AlertDialog Create() => (AlertDialog)base.Create();
+
+            public new AlertDialog Show() => (AlertDialog)base.Show();
         }
     }
 }
