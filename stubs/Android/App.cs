@@ -147,9 +147,13 @@ namespace Android.App
             }
         }
 
-        /// <summary>Starts the app at the given activity, as the launcher does.</summary>
+        /// <summary>Starts the app afresh at the given activity, as the launcher does.</summary>
         public static void Launch(Type activity)
         {
+            UiThread.Send(_ => Activities.ToList().ForEach(a => a.Finish()), null);
+            TakeMessages();
+            // The app's own files folder, as a phone has it.
+            Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
             AtHome = false;
             Start(Context, new Intent(Context, activity).AddCategory(Intent.CategoryLauncher), -1);
         }
