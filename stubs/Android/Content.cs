@@ -33,7 +33,10 @@ namespace Android.Content
 
         public string GetString(int resId) => Resources.GetString(resId);
 
-        public Java.Lang.Object GetSystemService(string name) => name == InputMethodService ? inputMethods : null;
+        public const string LayoutInflaterService = "layout_inflater";
+
+        public Java.Lang.Object GetSystemService(string name) =>
+            name == InputMethodService ? inputMethods : name == LayoutInflaterService ? LayoutInflater.From(this) : null;
 
         public virtual void SetTheme(int resid) => Theme = resid;
 
