@@ -111,7 +111,7 @@ namespace Elmerel
             // placeholder list appears only when neither holds. Tabs built with the Manga or
             // Friends constructor never set feedCollection, so this check reads it regardless of
             // the tab kind.
-            if(isprivate || feedCollection.data != null)
+            if(isprivate || feedCollection?.data != null)
             { 
 
                 // Positions: 1 feed, 2 anime, 3 manga, 4 friends, 5 followers, 6 favourites. Any

@@ -50,6 +50,7 @@ namespace Android.OS
     /// <summary>Ticks on the UI thread every interval until the time is up, then finishes.</summary>
     public abstract class CountDownTimer : Java.Lang.Object
     {
+        static readonly HashSet<CountDownTimer> running = new();
         readonly long millisInFuture, countDownInterval;
         System.Threading.Timer timer;
         DateTime end;
@@ -69,13 +70,16 @@ namespace Android.OS
             Cancel();
             end = DateTime.UtcNow.AddMilliseconds(millisInFuture);
             timer = new System.Threading.Timer(_ => Android.App.Application.UiThread.Post(__ => Tick(), null), null, 0, countDownInterval);
+            lock (running) running.Add(this);
             return this;
         }
 
+        /// <summary>Stops the ticks; a running timer is kept alive until then, as the looper keeps it.</summary>
         public void Cancel()
         {
             timer?.Dispose();
             timer = null;
+            lock (running) running.Remove(this);
         }
 
         void Tick()

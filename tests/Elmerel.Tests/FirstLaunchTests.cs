@@ -26,7 +26,7 @@ namespace Elmerel.Tests
         [Fact]
         public async Task LogIn()
         {
-            string name = await Phone.Account(welcomed: false);
+            string name = (await Phone.Account(welcomed: false)).Displayname;
             var phone = new Phone();
             phone.Start();
             phone.Do("tap Login");

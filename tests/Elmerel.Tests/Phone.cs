@@ -23,8 +23,8 @@ namespace Elmerel.Tests
         /// <summary>Carries out the commands in order and returns all that they printed.</summary>
         public string Do(params string[] commands) => string.Concat(commands.Select(c => Screen = host.Execute(c)));
 
-        /// <summary>A new account on the server: its name; the password is "secret".</summary>
-        public static async Task<string> Account(bool welcomed = true)
+        /// <summary>A new account on the server, logged in through the API; its password is "secret".</summary>
+        public static async Task<Data> Account(bool welcomed = true)
         {
             string name = ServerFixture.Unique("fan");
             var api = new APICall();
@@ -32,12 +32,13 @@ namespace Elmerel.Tests
             var login = (await api.login(name, "secret")).data;
             if (welcomed)
                 await api.UpdateWelcome(login.User_id, login.Session_id);
-            return name;
+            return login;
         }
 
         /// <summary>Logs in through the login screen.</summary>
-        public string LogIn(string name)
+        public string LogIn(Data account)
         {
+            string name = account.Displayname;
             Start();
             if (Screen.Contains("== Splash")) Do("tap Login");
             return Do($"type txtUsername {name}", "type txtPasswordLogin secret", "tap btnLogin");
