@@ -358,43 +358,13 @@ namespace Android.Support.V4.App
         }
     }
 
-    public class FragmentManager : Java.Lang.Object
+    public class FragmentManager : Android.App.FragmentManager
     {
-        internal FragmentManager(Activity activity)
-        {
-            Activity = activity;
-        }
-
-        public Activity Activity { get; }
+        internal FragmentManager(Activity activity) : base(activity) { }
     }
 
-    public class Fragment : Java.Lang.Object
-    {
-        public Activity Activity { get; internal set; }
-        public Android.Views.View View { get; private set; }
-        public Android.Content.Res.Resources Resources => Activity.Resources;
-        public bool IsAdded => Activity != null;
-
-        public string GetString(int resId) => Activity.GetString(resId);
-
-        public void StartActivity(Intent intent) => Activity.StartActivity(intent);
-
-        public void StartActivity(Type type) => Activity.StartActivity(type);
-
-        public virtual void OnCreate(Bundle savedInstanceState) { }
-
-        public virtual Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-
-        public virtual void OnSaveInstanceState(Bundle outState) { }
-
-        internal Android.Views.View CreateView(Activity activity, ViewGroup container)
-        {
-            if (View != null) return View;
-            Activity = activity;
-            OnCreate(null);
-            return View = OnCreateView(LayoutInflater.From(activity), container, null);
-        }
-    }
+    /// <summary>The support library's fragment, shown the same way as the framework's.</summary>
+    public class Fragment : Android.App.Fragment { }
 
     public abstract class FragmentPagerAdapter : Android.Support.V4.View.PagerAdapter
     {
