@@ -244,11 +244,6 @@ namespace Android.Support.V7.Widget
         public GridLayoutManager(Context context, int spanCount, int orientation, bool reverseLayout) : base(context, spanCount, orientation, reverseLayout) { }
     }
 
-    public class CardView : FrameLayout
-    {
-        public CardView(Context context) : base(context) { }
-    }
-
     public class Toolbar : ViewGroup
     {
         public Toolbar(Context context) : base(context) { }
@@ -518,16 +513,6 @@ namespace Android.Support.V4.Widget
 
         public void CloseDrawer(int gravity) => IsOpen = false;
     }
-
-    public class NestedScrollView : FrameLayout
-    {
-        public NestedScrollView(Context context) : base(context) { }
-    }
-
-    public class SwipeRefreshLayout : ViewGroup
-    {
-        public SwipeRefreshLayout(Context context) : base(context) { }
-    }
 }
 
 namespace Android.Support.Design.Widget
@@ -535,21 +520,6 @@ namespace Android.Support.Design.Widget
     public class FloatingActionButton : ImageButton
     {
         public FloatingActionButton(Context context) : base(context) { }
-    }
-
-    public class AppBarLayout : LinearLayout
-    {
-        public AppBarLayout(Context context) : base(context) { }
-    }
-
-    public class CoordinatorLayout : ViewGroup
-    {
-        public CoordinatorLayout(Context context) : base(context) { }
-    }
-
-    public class CollapsingToolbarLayout : FrameLayout
-    {
-        public CollapsingToolbarLayout(Context context) : base(context) { }
     }
 
     /// <summary>The drawer's menu: picking an item tells the listener, as a tap does.</summary>

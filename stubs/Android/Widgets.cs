@@ -198,11 +198,6 @@ namespace Android.Widget
         public CheckBox(Context context) : base(context) { }
     }
 
-    public class Switch : CompoundButton
-    {
-        public Switch(Context context) : base(context) { }
-    }
-
     public class RadioButton : CompoundButton
     {
         public RadioButton(Context context) : base(context) { }
@@ -242,16 +237,6 @@ namespace Android.Widget
         public ImageButton(Context context) : base(context) { }
     }
 
-    public class ProgressBar : View
-    {
-        public ProgressBar(Context context) : base(context) { }
-    }
-
-    public class Space : View
-    {
-        public Space(Context context) : base(context) { }
-    }
-
     public class FrameLayout : ViewGroup
     {
         public FrameLayout(Context context) : base(context) { }
@@ -282,21 +267,6 @@ namespace Android.Widget
         }
     }
 
-    public class RelativeLayout : ViewGroup
-    {
-        public RelativeLayout(Context context) : base(context) { }
-    }
-
-    public class ScrollView : FrameLayout
-    {
-        public ScrollView(Context context) : base(context) { }
-    }
-
-    public class HorizontalScrollView : FrameLayout
-    {
-        public HorizontalScrollView(Context context) : base(context) { }
-    }
-
     public class TableLayout : LinearLayout
     {
         public TableLayout(Context context) : base(context) { }
@@ -305,11 +275,6 @@ namespace Android.Widget
         {
             public LayoutParams(int w, int h, float initWeight) : base(w, h, initWeight) { }
         }
-    }
-
-    public class TableRow : LinearLayout
-    {
-        public TableRow(Context context) : base(context) { }
     }
 
     public class RadioGroup : LinearLayout
@@ -490,11 +455,6 @@ namespace Android.Widget
         public ListView(Context context) : base(context) { }
 
         public int DividerHeight { get; set; }
-    }
-
-    public class GridView : AbsListView
-    {
-        public GridView(Context context) : base(context) { }
     }
 
     public class AbsSpinner : AdapterView<ISpinnerAdapter>

@@ -163,6 +163,11 @@ public class Store
 
     static string Avatar(User u) => Images + "avatar/" + u.Id + ".png";
 
+    static string Header(User u) => Images + "header/" + u.Id + ".jpg";
+
+    /// <summary>The series type code the client reads: "1" for anime, "2" for manga.</summary>
+    static string TypeCode(string section) => section == "anime" ? "1" : "2";
+
     // ---------------------------------------------------------------- accounts
 
     public void SignUp(string email, string username, string password)
@@ -194,7 +199,7 @@ public class Store
     {
         user_id = u.Id.ToString(), email = u.Email, displayname = u.Displayname, firstname = u.Displayname, lastname = "",
         registered = Date(u.Registered), profile_privacy = u.Private ? "1" : "0", profile_image = Avatar(u),
-        profile_header = Images + "header/" + u.Id + ".jpg", welcome = u.Welcome, session_id = session
+        profile_header = Header(u), welcome = u.Welcome, session_id = session
     };
 
     public void UpdateWelcome(User me, string userId)
@@ -244,7 +249,7 @@ public class Store
     public object UserInfo(User me, User u) => new
     {
         user_id = u.Id.ToString(), email = u.Email, displayname = u.Displayname,
-        profile_header = Images + "header/" + u.Id + ".jpg", profile_header_mobile = Images + "header/" + u.Id + ".jpg",
+        profile_header = Header(u), profile_header_mobile = Header(u),
         profile_image = Avatar(u), my_profile = me.Id == u.Id, profile_privacy = u.Private ? "1" : "0",
         welcome = u.Welcome, sex = "",
         is_friend = FriendState(me, u),
@@ -255,7 +260,7 @@ public class Store
 
     public object FriendRow(User me, User u) => new
     {
-        user_id = u.Id.ToString(), displayname = u.Displayname, profile_image = Avatar(u), profile_header = Images + "header/" + u.Id + ".jpg",
+        user_id = u.Id.ToString(), displayname = u.Displayname, profile_image = Avatar(u), profile_header = Header(u),
         is_friend = Friends(me, u) ? "1" : "0", is_following = Follows(me, u) ? "1" : "0", friend_status = FriendState(me, u)
     };
 
@@ -368,7 +373,7 @@ public class Store
 
     object SeriesLink(Series s, string episode = null) => new
     {
-        id = s.Id.ToString(), title = s.Title, image = SeriesImage(s), type = s.Section == "anime" ? "1" : "2", episode
+        id = s.Id.ToString(), title = s.Title, image = SeriesImage(s), type = TypeCode(s.Section), episode
     };
 
     object FeedItem(User me, Activity a)
@@ -384,7 +389,7 @@ public class Store
             added_date = Date(a.Time), text = p.Text, rss = "", likes = favourites.Count(f => f.PostId == p.Id).ToString(),
             shares = activities.Count(x => x.Share && x.PostId == p.Id).ToString(), comments = comments.Count(c => c.PostId == p.Id).ToString(),
             locale = "en",
-            user = new { displayname = author.Displayname, profile_image = Avatar(author), profile_header = Images + "header/" + author.Id + ".jpg" },
+            user = new { displayname = author.Displayname, profile_image = Avatar(author), profile_header = Header(author) },
             medias = new { images = new string[0], links = new string[0], videos = new string[0] },
             time = Ago(Now() - a.Time),
             favorite = favourites.Any(f => f.UserId == me.Id && f.PostId == p.Id),
@@ -448,7 +453,7 @@ public class Store
                 {
                     comment_id = c.Id.ToString(), message_id = p.Id.ToString(), user_id = u.Id.ToString(), text = c.Text,
                     created_date = Ago(Now() - c.Time), votes_up = "0", votes_down = "0", flagged = "0", key = "",
-                    user = new { displayname = u.Displayname, profile_image = Avatar(u), profile_header = Images + "header/" + u.Id + ".jpg" }
+                    user = new { displayname = u.Displayname, profile_image = Avatar(u), profile_header = Header(u) }
                 },
                 vote = "0",
                 can_delete = c.UserId == me.Id
@@ -557,7 +562,7 @@ public class Store
     public List<object> ByTitle(string section, string limit, int page) =>
         Paged(Section(section).OrderBy(s => s.Title, StringComparer.OrdinalIgnoreCase), limit, page).Select(s => (object)new
         {
-            title_id = s.Id.ToString(), series_id = s.Id.ToString(), series_type_id = section == "anime" ? "1" : "2", language_id = "1",
+            title_id = s.Id.ToString(), series_id = s.Id.ToString(), series_type_id = TypeCode(section), language_id = "1",
             name = s.Title, initial = s.Title.Substring(0, 1).ToUpperInvariant(), priority = "0", added_date = Date(start), updated_date = Date(start),
             profile_image = SeriesImage(s), genres = s.Genres, type = s.Kind
         }).ToList();
@@ -623,13 +628,13 @@ public class Store
         {
             series_id = s.Id.ToString(), series_title = s.Title,
             release_date = DateTimeOffset.FromUnixTimeSeconds(At(s.Release)).UtcDateTime.ToString("yyyy-MM-dd"),
-            episode_count = s.Episodes, volume_count = s.Volumes, profile_image = SeriesImage(s), series_type_id = s.Section == "anime" ? "1" : "2",
+            episode_count = s.Episodes, volume_count = s.Volumes, profile_image = SeriesImage(s), series_type_id = TypeCode(s.Section),
             overall_score = score, total_scores = reviews.Count(r => r.Series == s.Id).ToString(), summary_text = s.Summary, genres = s.Genres,
             alt_titles = "", formated_date = Formatted(s),
             subscribed = subscriptions.Contains((me.Id, s.Id)),
             user_list_info = e == null ? null : new
             {
-                series_id = s.Id.ToString(), user_id = me.Id.ToString(), series_type_id = s.Section == "anime" ? "1" : "2", status = e.State,
+                series_id = s.Id.ToString(), user_id = me.Id.ToString(), series_type_id = TypeCode(s.Section), status = e.State,
                 is_favorite = "0", episodes_watched = e.Episodes, chapters_read = e.Episodes, volumes_read = "0", added_date = Date(e.Time)
             },
             series_type_name = s.Section == "anime" ? "Anime" : "Manga"
