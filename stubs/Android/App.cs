@@ -165,7 +165,10 @@ namespace Android.App
             WaitIdle();
         }
 
-        /// <summary>Waits until the UI thread has nothing queued or pending and no call is under way.</summary>
+        /// <summary>
+        /// Waits until the UI thread has nothing queued or pending and no work waits for the thread
+        /// pool: a task queued there (one continued on the UI thread) may still post to it.
+        /// </summary>
         public static void WaitIdle(int timeoutMs = 30000)
         {
             var until = DateTime.UtcNow.AddMilliseconds(timeoutMs);
@@ -173,7 +176,7 @@ namespace Android.App
             while (quiet < 5 && DateTime.UtcNow < until)
             {
                 Thread.Sleep(20);
-                quiet = UiThread.Idle ? quiet + 1 : 0;
+                quiet = UiThread.Idle && ThreadPool.PendingWorkItemCount == 0 ? quiet + 1 : 0;
             }
         }
 
