@@ -667,9 +667,7 @@ public class Store
 
     public List<object> List(User u, string section, string state)
     {
-        string[] names = section == "anime"
-            ? new[] { "", "Watching", "Completed", "Plan to watch", "On hold", "Dropped" }
-            : new[] { "", "Reading", "Completed", "Plan to read", "On hold", "Dropped" };
+        string[] names = { "", "Watching", "Completed", "Plan to watch", "On hold", "Dropped" };
         return entries.Where(e => e.UserId == u.Id && e.State == state).Select(e => (Entry: e, S: series.First(s => s.Id == e.SeriesId)))
             .Where(x => x.S.Section == section).Select(x => (object)new
             {

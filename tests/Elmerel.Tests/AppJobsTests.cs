@@ -146,8 +146,10 @@ namespace Elmerel.Tests
             Assert.Contains("\"Moonlit Garden\"", screen);
             Assert.DoesNotContain("\"Crimson Relay\"", screen);
             Assert.Contains("FloatingActionButton #fabAnime", screen);
-            phone.Do("tap fabAnime", "tap progress");
+            Assert.Contains("RadioButton #progress [ ] \"Completed\"", phone.Do("tap fabAnime"));
+            phone.Do("tap progress");
             Assert.Contains("\"Crimson Relay\"", phone.Screen);
+            Assert.Contains("TextView #valueStatus \"Completed\"", phone.Screen);
             Assert.DoesNotContain("\"Moonlit Garden\"", phone.Screen);
             Assert.Contains("\"Iron Lotus\"", phone.Do("page 3"));
             Assert.Contains("\"story 8\"", phone.Do("page 4"));
@@ -295,11 +297,13 @@ namespace Elmerel.Tests
             var me = await Phone.Account();
             var phone = new Phone();
             phone.LogIn(me);
-            Assert.Contains($"started UserProfileActivity user_id={me.User_id}", phone.Do("menu home", "menu Profile"));
+            var screen = phone.Do("menu home", "menu Profile");
+            Assert.Contains($"started UserProfileActivity user_id={me.User_id}", screen);
+            Assert.DoesNotContain("#btnFollow", screen);
             Assert.Contains("started MainUserActivity", phone.Do("menu home", "menu Feed"));
             Assert.Contains("started NotificationsActivity", phone.Do("menu home", "menu Notifications"));
             string session = new Configuration().GetUserLogin()[2];
-            var screen = phone.Do("back", "menu home", "menu Log out");
+            screen = phone.Do("back", "menu home", "menu Log out");
             Assert.Contains("started LoginActivity", screen);
             Assert.Contains("== LoginActivity", screen);
             Assert.Empty(new Configuration().GetUserLogin());
