@@ -349,15 +349,14 @@ namespace Elmerel
 			scrollListener.LoadMoreEvent += async (object sender, EventArgs e) =>
 			{
 				// Events that arrive while a load is running, or while offline, are dropped. page
-				// only advances after an awaited load, so the next scroll event tries the same
-				// page again.
+				// only advances after a load that did not fail, so the next scroll event tries the
+				// same page again.
 				if (isbusy == false)
 				{
 					if (Utilities.CheckForInternetConnection())
 					{
-						await Pagination(session_id, section, page.ToString(), v);
-
-						this.page = this.page + 1;
+						if (await Pagination(session_id, section, page.ToString(), v) != null)
+							this.page = this.page + 1;
 					}
 				}
 			};
@@ -398,7 +397,11 @@ namespace Elmerel
 			}
 			catch (System.Exception ex)
 			{
-				throw ex;
+				// A failed page, such as one with no data after a network error, is logged and
+				// reported as null, so the next scroll can load again.
+				Console.WriteLine(ex.ToString());
+				isbusy = false;
+				return null;
 			}
 
 			isbusy = false;

@@ -61,9 +61,9 @@ namespace Elmerel
 	{
         public LoadingApp() {}
 
-        public override  void OnCreate(Bundle savedInstanceState, PersistableBundle persistentState)
+        protected override void OnCreate(Bundle savedInstanceState)
         {
-            base.OnCreate(savedInstanceState, persistentState);
+            base.OnCreate(savedInstanceState);
             ActionBar.Hide();    
             GAService.GetGASInstance().Initialize (this);
         }
@@ -182,8 +182,8 @@ namespace Elmerel
         {
             Intent intent = new Intent(Intent.ActionMain);
             intent.AddCategory(Intent.CategoryHome);
-            // Copies the flags of the intent that started this activity onto the home intent.
-            intent.SetFlags(this.Intent.Flags);
+            // The home screen is started as a task of its own.
+            intent.SetFlags(ActivityFlags.NewTask);
             StartActivity(intent);
         }
 

@@ -35,7 +35,8 @@ namespace Elmerel
 
 					UserLogin userLogin = new UserLogin ();
 					userLogin.User = user;
-					userLogin.Pass = pass;
+					// The session id stands for the login, so the password itself is not kept on the device.
+					userLogin.Pass = string.Empty;
 					userLogin.Session_id = session_id;
 					userLogin.User_id = user_id;
 					userLogin.Email = email;

@@ -90,10 +90,10 @@ namespace Elmerel
 	vh.webviewShared.Visibility = Android.Views.ViewStates.Gone;
 					vh.webviewShared.LoadDataWithBaseURL(null, null, "text/html", "UTF-8", null);
 
-				Picasso.With(context).Load(mFeed.data [position].User.Profile_image.Replace("https", "http")).Transform (new CropSquareTransformation()).Into(vh.Profile_image);
+				Picasso.With(context).Load(mFeed.data [position].User.Profile_image).Transform (new CropSquareTransformation()).Into(vh.Profile_image);
 				if(mFeed.data[position].Medias.Images.Count > 0)
 				{
-					Picasso.With(context).Load(mFeed.data[position].Medias.Images[0].Replace("https", "http")).Placeholder(Resource.Drawable.default_images).Resize(900,600).CenterCrop().Into(vh.ImageFeed);
+					Picasso.With(context).Load(mFeed.data[position].Medias.Images[0]).Placeholder(Resource.Drawable.default_images).Resize(900,600).CenterCrop().Into(vh.ImageFeed);
 					vh.ImageFeed.Visibility = Android.Views.ViewStates.Visible;
 				}
 
@@ -104,12 +104,12 @@ namespace Elmerel
 					vh.txtShared.Visibility = Android.Views.ViewStates.Visible;
 					vh.Username.Text = mFeed.data [position].share.DisplayName;
 					vh.usernameShared.Text = mFeed.data [position].User.Displayname;
-					Picasso.With(context).Load(mFeed.data [position].User.Profile_image.Replace("https", "http")).Transform (new CropSquareTransformation()).Into(vh.imageProfileShared);
-					Picasso.With(context).Load(mFeed.data [position].share.profile_image.Replace("https", "http")).Transform (new CropSquareTransformation()).Into(vh.Profile_image);
+					Picasso.With(context).Load(mFeed.data [position].User.Profile_image).Transform (new CropSquareTransformation()).Into(vh.imageProfileShared);
+					Picasso.With(context).Load(mFeed.data [position].share.profile_image).Transform (new CropSquareTransformation()).Into(vh.Profile_image);
 					vh.descriptionShared.TextFormatted = Html.FromHtml(mFeed.data[position].Text);
 					if(mFeed.data[position].Medias.Images.Count > 0)
 					{
-						Picasso.With(context).Load(mFeed.data[position].Medias.Images[0].Replace("https", "http")).Placeholder(Resource.Drawable.default_images).Resize(900,600).CenterCrop().Into(vh.imageFeedShared);
+						Picasso.With(context).Load(mFeed.data[position].Medias.Images[0]).Placeholder(Resource.Drawable.default_images).Resize(900,600).CenterCrop().Into(vh.imageFeedShared);
 						vh.imageFeedShared.Visibility = Android.Views.ViewStates.Visible;
 					}
 				}
@@ -180,7 +180,7 @@ namespace Elmerel
 				vh.serieRelease.Visibility =  Android.Views.ViewStates.Visible;
 				if(mFeed.data[position].release.image_url != string.Empty)
 				{
-					Picasso.With(context).Load(mFeed.data [position].release.media.Image.Replace("https", "http")).Placeholder(Resource.Drawable.default_images).Into(vh.imageRelease);
+					Picasso.With(context).Load(mFeed.data [position].release.media.Image).Placeholder(Resource.Drawable.default_images).Into(vh.imageRelease);
 					vh.imageRelease.Visibility =  Android.Views.ViewStates.Visible;
 				}else
 				{
@@ -201,16 +201,6 @@ namespace Elmerel
 			}else
 				vh.Favorite.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.icone_favorito, 0, 0, 0);
 			
-			vh.Share.Click += delegate
-			{
-				if(Utilities.CheckForInternetConnection())
-				{
-				 	api.ShareFeed(mFeed.data [position].Message_id, session_id);
-					vh.Share.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.icone_compartilhar_ativo, 0, 0, 0);
-				}
-				else 
-					Toast.MakeText(context, "No internet conexion", ToastLength.Short).Show();
-			};
 			if(Convert.ToInt32(mFeed.data[position].comments) > 0 )
 			{
 				vh.Comment.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.icone_comentarios_ativo, 0, 0, 0);

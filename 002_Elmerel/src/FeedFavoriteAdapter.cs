@@ -92,18 +92,6 @@ namespace Elmerel
             else
                 vh.Favorite.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.star_gray_24, 0, 0, 0);
 
-            // After the share request the icon turns green immediately. It does not wait for the
-            // server's answer.
-            vh.Share.Click += (sender, e) => {
-                if (Utilities.CheckForInternetConnection())
-                {
-                    api.ShareFeed(mFeed.data[position].Message_id, session_id);
-                    vh.Share.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.reply_green_24, 0, 0, 0);
-                }
-                else
-                    Toast.MakeText(context, context.GetString(Resource.String.NoInternet), ToastLength.Short).Show();
-            };
-
             // The comment count is parsed as an int to choose the icon. Text that is not numeric
             // makes Convert.ToInt32 throw, and a null value gives 0.
             if (Convert.ToInt32(mFeed.data[position].comments) > 0)
@@ -123,10 +111,11 @@ namespace Elmerel
             if (mFeed.data[position].share.Status)
             {
                 vh.container_share.Visibility = ViewStates.Visible;
-                // The sharer's display name is appended after the label's current text, separated
-                // by a space.
-                vh.txtshare.Text = vh.txtshare.Text + " " + mFeed.data[position].share.DisplayName;
+                // The sharer's display name follows the layout's own label, separated by a space.
+                vh.txtshare.Text = vh.txtshareLabel + " " + mFeed.data[position].share.DisplayName;
             }
+            else
+                vh.container_share.Visibility = ViewStates.Gone;
 
         }
         public override int ItemCount

@@ -39,6 +39,7 @@ namespace Elmerel
             Play = itemView.FindViewById<ImageView>(Resource.Id.PlayVideo);
             container_share = itemView.FindViewById<LinearLayout>(Resource.Id.item_linear_layout_sharedfrom); //layout de shared from
             txtshare = itemView.FindViewById<TextView>(Resource.Id.DescriptionSharedFrom);  //texto de shared from descripcion
+            txtshareLabel = txtshare.Text;
 
             Comment.Click += (sender, e) => {
                 if (Utilities.CheckForInternetConnection() == true)
@@ -67,6 +68,18 @@ namespace Elmerel
                     intent.PutExtra("feed_id", listFeed.data[base.Position].Message_id);
                     context.StartActivity(intent);
                 }
+            };
+
+            // After the share request the icon turns green immediately. It does not wait for the
+            // server's answer.
+            Share.Click += (sender, e) => {
+                if (Utilities.CheckForInternetConnection())
+                {
+                    api.ShareFeed(listFeed.data[base.Position].Message_id, seccionId);
+                    Share.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.reply_green_24, 0, 0, 0);
+                }
+                else
+                    Android.Widget.Toast.MakeText(context, context.GetString(Resource.String.NoInternet), ToastLength.Short).Show();
             };
 
             Favorite.Click += (sender, e) =>
@@ -124,6 +137,8 @@ namespace Elmerel
         public ImageView Play { get; private set; }
         public LinearLayout container_share { get; private set; }
         public TextView txtshare { get; private set; }
+        /// <summary>The shared-from label as the layout has it, before any sharer's name.</summary>
+        public string txtshareLabel { get; private set; }
 
         /// <summary>
         /// Required by IYouTubePlayerOnInitializedListener, because the holder passes itself to

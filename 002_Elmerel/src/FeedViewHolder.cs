@@ -157,6 +157,18 @@ namespace Elmerel
                     Toast.MakeText(context, context.GetString(Resource.String.NoInternet), ToastLength.Short).Show();
             };
 
+            // The share icon turns active at once, without waiting for the server's answer.
+            Share.Click += delegate
+            {
+                if (Utilities.CheckForInternetConnection())
+                {
+                    api.ShareFeed(listFeed.data[Position].Message_id, seccionId);
+                    Share.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.icone_compartilhar_ativo, 0, 0, 0);
+                }
+                else
+                    Toast.MakeText(context, "No internet conexion", ToastLength.Short).Show();
+            };
+
             // The name and the avatar both open the same profile, the post author's User_id.
             Username.Click += (s, e) =>
             {
@@ -204,10 +216,13 @@ namespace Elmerel
             // the lookup and always open.
             Time.Click += async (s, e) =>
             {
+                // The row may be bound to another post by the time the lookup returns, so the
+                // tapped position is kept.
+                int position = Position;
                 bool canPass = true;
-                if (listFeed.data[Position].share.Status)
+                if (listFeed.data[position].share.Status)
                 {
-                    UserInfo share = await api.GetUserInfo(seccionId, listFeed.data[Position].User_id);
+                    UserInfo share = await api.GetUserInfo(seccionId, listFeed.data[position].User_id);
                     // A private profile with no friend link sets canPass to false, and the tap
                     // then does nothing, with no message shown.
                     if (String.IsNullOrEmpty(share.data.is_friend.friend_id) && share.data.profile_privacy== "1" )
@@ -218,7 +233,7 @@ namespace Elmerel
                 { 
                     Intent intent = new Intent(context, typeof(SingleViewFeedActivity));
                     intent.PutExtra("session_id", seccionId);
-                    intent.PutExtra("feed_id", listFeed.data[Position].Message_id);
+                    intent.PutExtra("feed_id", listFeed.data[position].Message_id);
                     context.StartActivity(intent);
                 }
             };

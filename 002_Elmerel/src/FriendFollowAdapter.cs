@@ -48,9 +48,8 @@ namespace Elmerel
         {
             var myHolder = holder as FriendsViewHolder;
             myHolder.FriendName.Text = friends.Data[position].Displayname;
-            // Replace swaps every "https" in the URL, not only the scheme, before Picasso loads a
-            // square-cropped image.
-            Picasso.With(context).Load(friends.Data[position].Profile_image.Replace("https", "http")).Transform(new CropSquareTransformation()).Into(myHolder.ImageProfile);
+            // Picasso loads a square-cropped image.
+            Picasso.With(context).Load(friends.Data[position].Profile_image).Transform(new CropSquareTransformation()).Into(myHolder.ImageProfile);
 
             // Every button is hidden before one is shown, because recycled holders would otherwise
             // keep the buttons from an earlier row.
@@ -79,17 +78,21 @@ namespace Elmerel
             }
             else
             {
-                // In follow mode BtnFollow is the only button not hidden here.
+                // In follow mode BtnFollow is the only button shown.
+                myHolder.BtnFollow.Visibility = ViewStates.Visible;
                 myHolder.BtnFriend.Visibility = ViewStates.Gone;
                 myHolder.BtnFriendRemove.Visibility = ViewStates.Gone;
                 myHolder.BtnFollowRemove.Visibility = ViewStates.Gone;
                 myHolder.BtnCancelRequest.Visibility = ViewStates.Gone;
 
-                // Rows the user already follows get a gray follow button.
+                // Rows the user already follows get a gray follow button, the others the
+                // profile's own follow button look.
                 if (friends.Data[position].Is_following == "1")
                 {
                     myHolder.BtnFollow.SetBackgroundColor(Color.Gray);
                 }
+                else
+                    myHolder.BtnFollow.SetBackgroundResource(Resource.Drawable.round_button);
             }
             
            

@@ -57,7 +57,7 @@ namespace Elmerel
             var image = view.FindViewById<ImageView>(Resource.Id.link_image);
 
             // Picasso uses the public context field, not _activity, so that field must be set too.
-            Picasso.With(context).Load(links[position].Image.Replace("https", "http")).Transform(new CropSquareTransformation()).Into(image);
+            Picasso.With(context).Load(links[position].Image).Transform(new CropSquareTransformation()).Into(image);
             title.Text = links[position].title;
 
             return view;

@@ -95,6 +95,7 @@ namespace Elmerel
 							gcmMessageId = GcmClient.GetRegistrationId(this);
 						}
 						if(type.status.Type =="SUCCESS"){
+							progressDialog.Dismiss();
 							if (!string.IsNullOrEmpty (gcmMessageId)) {
 								api.DeviceAssociate ("androidapp", gcmMessageId, type.data.Session_id);
 							}
@@ -138,7 +139,7 @@ namespace Elmerel
 		{
 			Intent i = new Intent(Intent.ActionMain);
 			i.AddCategory(Intent.CategoryHome);
-			i.SetFlags(Intent.Flags);
+			i.SetFlags(ActivityFlags.NewTask);
 			StartActivity(i);
 		}
 

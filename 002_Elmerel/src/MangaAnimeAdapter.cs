@@ -172,7 +172,7 @@ namespace Elmerel
             MangaViewHolder vh = holder as MangaViewHolder;
             if (!string.IsNullOrEmpty(mangas.data[position].Image))
             {
-                Square.Picasso.Picasso.With(context).Load(mangas.data[position].Image.Replace("https", "http")).Into(vh.Image);
+                Square.Picasso.Picasso.With(context).Load(mangas.data[position].Image).Into(vh.Image);
             }
             
             vh.MangaName.Text = mangas.data[position].Main_title;

@@ -43,7 +43,7 @@ namespace Elmerel
                 // Titles are cut to 20 characters. For example, a 25-character title becomes its
                 // first 20 characters plus "...", 23 in all.
                 myHolder.txtTitle.Text = CutText(mangaAnimeList.data[position].series_title, 20);
-                Picasso.With(myHolder.imgSerie.Context).Load(mangaAnimeList.data[position].profile_image.Replace("https", "http")).Into(myHolder.imgSerie);
+                Picasso.With(myHolder.imgSerie.Context).Load(mangaAnimeList.data[position].profile_image).Into(myHolder.imgSerie);
                 myHolder.txtType.Text = mangaAnimeList.data[position].type;
                 setColorText(myHolder.txtType, mangaAnimeList.data[position].type);
             }

@@ -56,9 +56,7 @@ namespace Elmerel
 			{
 				//this week
 				vh.ContainerNewThisWeek.Visibility = ViewStates.Visible;
-				// Swaps the scheme before SetImage, which swaps it again; a URL containing "https"
-				// anywhere else also gets changed.
-				SetImage(vh.imageMangaAnimeNew1, newThisWeek.data[0].profile_image.Replace("https", "http"));
+				SetImage(vh.imageMangaAnimeNew1, newThisWeek.data[0].profile_image);
 				setColorText(vh.txtMangaAnimeNameNewType1, newThisWeek.data[0].type);
 				setColorBackground(vh.AnimeNameNewBgTransparent1, newThisWeek.data[0].type);
 				vh.txtMangaAnimeNameNewTitle1.Text = CutText(newThisWeek.data[0].series_title, 15);
@@ -68,7 +66,7 @@ namespace Elmerel
 				vh.ContainerAnimeMangaNew1.Visibility = ViewStates.Visible;
 				if (newThisWeek.data.Count > 1)
 				{
-					SetImage(vh.imageMangaAnimeNew2, newThisWeek.data[1].profile_image.Replace("https", "http"));
+					SetImage(vh.imageMangaAnimeNew2, newThisWeek.data[1].profile_image);
 					setColorText(vh.txtMangaAnimeNameNewType2, newThisWeek.data[1].type);
 					setColorBackground(vh.AnimeNameNewBgTransparent2, newThisWeek.data[1].type);
 					vh.txtMangaAnimeNameNewTitle2.Text = CutText(newThisWeek.data[1].series_title, 15);
@@ -79,14 +77,14 @@ namespace Elmerel
 				}
 			}
 
-			// Only a non-empty list is checked, yet slots 0 to 2 are read, so this section needs
-			// three or more items.
-			if (currentlyoOut.data.Count > 0)
+			// Slots 0 to 2 are read, so this section is filled only when it has three or more
+			// items.
+			if (currentlyoOut.data.Count > 2)
 			{
 				//currently out
-				SetImage(vh.imageAnimeMangaCurrentlyOut1, currentlyoOut.data[0].profile_image.Replace("https", "http"));
-				SetImage(vh.imageAnimeMangaCurrentlyOut2, currentlyoOut.data[1].profile_image.Replace("https", "http"));
-				SetImage(vh.imageAnimeMangaCurrentlyOut3, currentlyoOut.data[2].profile_image.Replace("https", "http"));
+				SetImage(vh.imageAnimeMangaCurrentlyOut1, currentlyoOut.data[0].profile_image);
+				SetImage(vh.imageAnimeMangaCurrentlyOut2, currentlyoOut.data[1].profile_image);
+				SetImage(vh.imageAnimeMangaCurrentlyOut3, currentlyoOut.data[2].profile_image);
 				vh.txtMangaAnimeCurrentlyOutTitle1.Text = CutText(currentlyoOut.data[0].series_title, 9);
 				vh.txtMangaAnimeCurrentlyOutTitle2.Text = CutText(currentlyoOut.data[1].series_title, 9);
 				vh.txtMangaAnimeCurrentlyOutTitle3.Text = CutText(currentlyoOut.data[2].series_title, 9);
@@ -98,13 +96,13 @@ namespace Elmerel
 				setColorText(vh.txtMangaAnimeCurrentlyOutType3, currentlyoOut.data[2].type);
 			}
 
-			// As with currently out, three items are read once the list is non-empty.
-			if (upcoming.data.Count > 0)
+			// As with currently out, three items are read, so fewer leave the section unfilled.
+			if (upcoming.data.Count > 2)
 			{
 				//upcoming
-				SetImage(vh.imageAnimeMangaUpcomming1, upcoming.data[0].profile_image.Replace("https", "http"));
-				SetImage(vh.imageAnimeMangaUpcomming2, upcoming.data[1].profile_image.Replace("https", "http"));
-				SetImage(vh.imageAnimeMangaUpcomming3, upcoming.data[2].profile_image.Replace("https", "http"));
+				SetImage(vh.imageAnimeMangaUpcomming1, upcoming.data[0].profile_image);
+				SetImage(vh.imageAnimeMangaUpcomming2, upcoming.data[1].profile_image);
+				SetImage(vh.imageAnimeMangaUpcomming3, upcoming.data[2].profile_image);
 				vh.txtMangaAnimeUpcommingTitle1.Text = CutText(upcoming.data[0].series_title, 9);
 				vh.txtMangaAnimeUpcommingTitle2.Text = CutText(upcoming.data[1].series_title, 9);
 				vh.txtMangaAnimeUpcommingTitle3.Text = CutText(upcoming.data[2].series_title, 9);
@@ -116,16 +114,15 @@ namespace Elmerel
 				setColorText(vh.txtMangaAnimeUpcommingType3, upcoming.data[2].type);
 			}
 
-			// Five items are read here once the list is non-empty.
-			if (popular.data.Count > 0)
+			// Five items are read here, so fewer leave the section unfilled.
+			if (popular.data.Count > 4)
 			{
 				//TOP
-				vh.txtTopMangaAnime.Text += " " + sectionName.ToLower();
-				SetImage(vh.imageTopMangaAnime1, popular.data[0].profile_image.Replace("https", "http"));
-				SetImage(vh.imageTopMangaAnime2, popular.data[1].profile_image.Replace("https", "http"));
-				SetImage(vh.imageTopMangaAnime3, popular.data[2].profile_image.Replace("https", "http"));
-				SetImage(vh.imageTopMangaAnime4, popular.data[3].profile_image.Replace("https", "http"));
-				SetImage(vh.imageTopMangaAnime5, popular.data[4].profile_image.Replace("https", "http"));
+				SetImage(vh.imageTopMangaAnime1, popular.data[0].profile_image);
+				SetImage(vh.imageTopMangaAnime2, popular.data[1].profile_image);
+				SetImage(vh.imageTopMangaAnime3, popular.data[2].profile_image);
+				SetImage(vh.imageTopMangaAnime4, popular.data[3].profile_image);
+				SetImage(vh.imageTopMangaAnime5, popular.data[4].profile_image);
 				vh.txtTopMangaAnime1.Text = CutText(popular.data[0].series_title, 15);
 				vh.txtTopMangaAnime2.Text = CutText(popular.data[1].series_title, 15);
 				vh.txtTopMangaAnime3.Text = CutText(popular.data[2].series_title, 15);
@@ -159,7 +156,7 @@ namespace Elmerel
 		{
 			if (!String.IsNullOrEmpty(urlImage))
 			{
-				Picasso.With(imageView.Context).Load(urlImage.Replace("https", "http")).Into(imageView);
+				Picasso.With(imageView.Context).Load(urlImage).Into(imageView);
 			}
 		}
 

@@ -266,6 +266,8 @@ namespace Elmerel
             btnViewAllTopMangaAnime = itemView.FindViewById<Button>(Resource.Id.btnViewAllTopMangaAnime);
 
             txtTopMangaAnime = itemView.FindViewById<TextView>(Resource.Id.txtTopMangaAnime);
+            // The heading gets the section name once, here, so a rebind does not add it again.
+            txtTopMangaAnime.Text += " " + sectionName.ToLower();
 
             TopContainer1 = itemView.FindViewById<LinearLayout>(Resource.Id.TopContainer1);
             imageTopMangaAnime1 = itemView.FindViewById<ImageView>(Resource.Id.imageTopMangaAnime1);

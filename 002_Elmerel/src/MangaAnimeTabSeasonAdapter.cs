@@ -55,14 +55,13 @@ namespace Elmerel
 			// again.
 			GASInstance.Track_App_Page (section + " - Seasons");
 
-            // Each season image URL has "https" replaced by "http" before loading; any season
-            // block being null throws here.
-            Picasso.With(vh.imageSeasonSummer.Context).Load(seasonsList.data.seasons.summer.image.Replace("https", "http")).Into(vh.imageSeasonSummer);
-            Picasso.With(vh.imageSeasonWinter.Context).Load(seasonsList.data.seasons.winter.image.Replace("https", "http")).Into(vh.imageSeasonWinter);
-            Picasso.With(vh.imageSeasonSpring.Context).Load(seasonsList.data.seasons.spring.image.Replace("https", "http")).Into(vh.imageSeasonSpring);
+            // Any season block being null throws here.
+            Picasso.With(vh.imageSeasonSummer.Context).Load(seasonsList.data.seasons.summer.image).Into(vh.imageSeasonSummer);
+            Picasso.With(vh.imageSeasonWinter.Context).Load(seasonsList.data.seasons.winter.image).Into(vh.imageSeasonWinter);
+            Picasso.With(vh.imageSeasonSpring.Context).Load(seasonsList.data.seasons.spring.image).Into(vh.imageSeasonSpring);
             // The fall views read the Autumn member, and the fall click sends "autumn" as the
             // season key.
-            Picasso.With(vh.imageSeasonFall.Context).Load(seasonsList.data.seasons.Autumn.image.Replace("https", "http")).Into(vh.imageSeasonFall);
+            Picasso.With(vh.imageSeasonFall.Context).Load(seasonsList.data.seasons.Autumn.image).Into(vh.imageSeasonFall);
             vh.titleSeasonSummer.Text = vh.titleSeasonSummer.Context.GetString(Resource.String.highlight_category_season_title_summer) + " " + seasonsList.data.seasons.summer.year;
             vh.titleSeasonWinter.Text = vh.titleSeasonWinter.Context.GetString(Resource.String.highlight_category_season_title_winter) + " " + seasonsList.data.seasons.winter.year;
             vh.titleSeasonSpring.Text = vh.titleSeasonSpring.Context.GetString(Resource.String.highlight_category_season_title_spring) + " " + seasonsList.data.seasons.spring.year;

@@ -35,7 +35,7 @@ namespace Elmerel
             // Every item is inflated and bound to get its size, so the cost grows with ItemCount.
             for (int i = 0; i < ItemCount; i++)
             {
-                if (Orientation == 2)
+                if (Orientation == Horizontal)
                 {
                     // Horizontal layouts add up widths and take the height from the first item
                     // only.

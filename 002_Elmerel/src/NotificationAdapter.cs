@@ -52,9 +52,8 @@ namespace Elmerel
             NotificationViewHolder vh = holder as NotificationViewHolder;
 
             vh.CommentBody.Text = notifications.Data[position].Text;
-            // The profile image URL has https replaced by http and is cropped square before it
-            // goes into the avatar view.
-            Picasso.With(context).Load(notifications.Data[position].Profile_image.Replace("https" , "http")).Transform(new CropSquareTransformation()).Into(vh.ImageProfile);
+            // The profile image is cropped square before it goes into the avatar view.
+            Picasso.With(context).Load(notifications.Data[position].Profile_image).Transform(new CropSquareTransformation()).Into(vh.ImageProfile);
             vh.Username.Text = notifications.Data[position].User_name;
             vh.Time.Text = notifications.Data[position].Created_at;
         }

@@ -72,9 +72,9 @@ namespace Elmerel
 					if (!string.IsNullOrEmpty(txt_username.Text) && !string.IsNullOrEmpty(txt_password.Text) && !string.IsNullOrEmpty(txt_email.Text))
 					{
 						InputMethodManager inputManager = (InputMethodManager)GetSystemService(Context.InputMethodService);
-						// CurrentFocus is null when no view has focus, which throws here; the
-						// catch below only logs it and leaves the progress dialog showing.
-						inputManager.HideSoftInputFromWindow(CurrentFocus.WindowToken,HideSoftInputFlags.NotAlways);
+						// CurrentFocus is null when no view has focus, and then there is no keyboard
+						// to hide.
+						inputManager.HideSoftInputFromWindow(CurrentFocus?.WindowToken,HideSoftInputFlags.NotAlways);
                         var respons = await api.SignUp(txt_email.Text, txt_username.Text, txt_password.Text);
                         AlertDialog.Builder builder = new AlertDialog.Builder(this);
                         builder.SetMessage(GetString(Resource.String.signup_success));
@@ -86,8 +86,9 @@ namespace Elmerel
                         // such as showing the dialog or a toast, goes through RunOnUiThread.
                         Task.Factory.StartNew(() => {
                             // The success check is an exact, case-sensitive match on the server's
-                            // message text; any other message is shown to the user as a toast.
-                            if(respons.status.Message.Equals("user created successfully"))
+                            // message text; any other message is shown to the user as a toast, and
+                            // a failed request, which has no message, shows the no-connection one.
+                            if("user created successfully".Equals(respons.status.Message))
                             {
                                 progressDialog.Dismiss();
                                 RunOnUiThread(() =>
@@ -101,7 +102,7 @@ namespace Elmerel
 								progressDialog.Dismiss();
                                 RunOnUiThread(() =>
                                 {
-                                    Toast.MakeText(this, respons.status.Message.ToString(), ToastLength.Short).Show();
+                                    Toast.MakeText(this, respons.status.Message ?? GetString(Resource.String.NoInternet), ToastLength.Short).Show();
                                 });
                             }
                         });
@@ -114,6 +115,7 @@ namespace Elmerel
 				}
 				catch(Exception ex){
 					Log.Error("REGISTER",ex.Message);
+					progressDialog.Dismiss();
 				}
             };
         }

@@ -40,9 +40,8 @@ namespace Elmerel
 		public override void OnBindViewHolder (RecyclerView.ViewHolder holder, int position)
 		{
 			RegisterFeedNewsViewHolder_ vh = holder as RegisterFeedNewsViewHolder_;
-			// Every https in the logo URL is rewritten to http before loading; the placeholder
-			// shows until the image arrives.
-			Picasso.With (vh.image.Context).Load (feedNews.data[position].logo.Replace("https", "http")).Placeholder(Resource.Drawable.imageelmerel).Into (vh.image);
+			// The placeholder shows until the logo arrives.
+			Picasso.With (vh.image.Context).Load (feedNews.data[position].logo).Placeholder(Resource.Drawable.imageelmerel).Into (vh.image);
 			// Views are recycled, so the checkbox is set both ways from the shared array instead
 			// of keeping the state of a previous row.
 			if(RegisterSequenceFragment.chsNews[position] == 1)

@@ -46,7 +46,7 @@ namespace Elmerel
 		public override void OnBindViewHolder (RecyclerView.ViewHolder holder, int position)
 		{
 			RegisterMangaAnimeFavoriteViewHolder_ vh = holder as RegisterMangaAnimeFavoriteViewHolder_;
-			Picasso.With (vh.image.Context).Load (mangaAnimefavorite.data[position].profile_image.Replace("https", "http")).Placeholder(Resource.Drawable.imageelmerel).Into (vh.image);
+			Picasso.With (vh.image.Context).Load (mangaAnimefavorite.data[position].profile_image).Placeholder(Resource.Drawable.imageelmerel).Into (vh.image);
 			vh.title.Text = mangaAnimefavorite.data[position].series_title;
 			// Recycled rows are reset both ways so a tick never carries over to another series.
 			if(RegisterSequenceFragment.chsMangaAnime[position] == 1)

@@ -44,7 +44,7 @@ namespace Elmerel
 			// With no profile image, Picasso is not called and the ImageView keeps whatever it
 			// showed, so a recycled row can show a previous user's picture.
 			if (!string.IsNullOrEmpty(listFavoriteUsers.data[position].Profile_image)) {
-				Picasso.With (vh.image.Context).Load (listFavoriteUsers.data [position].Profile_image.Replace("https", "http")).Placeholder (Resource.Drawable.imageelmerel).Into (vh.image);
+				Picasso.With (vh.image.Context).Load (listFavoriteUsers.data [position].Profile_image).Placeholder (Resource.Drawable.imageelmerel).Into (vh.image);
 			}
 			vh.name.Text = listFavoriteUsers.data[position].Displayname;
 			// Both states are set because a recycled holder keeps the last row's checkbox state.

@@ -45,9 +45,8 @@ namespace Elmerel
             vh.title.Text = review.data[position].review_text;
             vh.username.Text = review.data[position].displayname;
             vh.time.Text = review.data[position].formated_date;
-            // The avatar URL has https replaced by http and is cropped square; a null avatar
-            // throws.
-            Picasso.With(context).Load(review.data[position].avatar.Replace("https" , "http")).Transform(new CropSquareTransformation()).Into(vh.image_profile);
+            // The avatar is cropped square; a null avatar throws.
+            Picasso.With(context).Load(review.data[position].avatar).Transform(new CropSquareTransformation()).Into(vh.image_profile);
         }
 
         public override int ItemCount

@@ -47,8 +47,8 @@ namespace Elmerel
             SeasonsDetailsViewHolder_ vh = holder as SeasonsDetailsViewHolder_;
 
 			// Images are resized to 370 by 350 and center-cropped, with a placeholder shown while
-			// loading; https is replaced by http.
-			Square.Picasso.Picasso.With(context).Load(mangaAnimeList.data[position].profile_image.Replace("https", "http")).Resize(370, 350).CenterCrop().Placeholder(Resource.Mipmap.NoImage2).Into(vh.imgSerie);
+			// loading.
+			Square.Picasso.Picasso.With(context).Load(mangaAnimeList.data[position].profile_image).Resize(370, 350).CenterCrop().Placeholder(Resource.Mipmap.NoImage2).Into(vh.imgSerie);
             vh.title.Text = mangaAnimeList.data[position].series_title;
         }
 

@@ -6,6 +6,7 @@ using Android.Support.V13.App;
 using Android.Views;
 using Android.Widget;
 using Elmerel.Core;
+using Newtonsoft.Json;
 
 namespace Elmerel
 {
@@ -29,11 +30,13 @@ namespace Elmerel
         }
 
         /// <summary>
-        /// This overload stores only animeStateInfo, while GetItem reads mangaAnimeStateInfo.
+        /// GetItem reads mangaAnimeStateInfo, so this overload copies its data into one; the two
+        /// models bind the same server keys.
         /// </summary>
         public SlideShowAdapter(Android.App.FragmentManager fm, AnimeState slideInfo, string _section) : base(fm)
         {
             animeStateInfo = slideInfo;
+            mangaAnimeStateInfo = JsonConvert.DeserializeObject<MangaAnimeState>(JsonConvert.SerializeObject(slideInfo));
             section = _section;
         }
 

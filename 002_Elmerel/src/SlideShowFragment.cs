@@ -25,7 +25,7 @@ namespace Elmerel
 		{
 			View view = inflater.Inflate(Resource.Layout.SlideShowItem, container, false);
 			ImageView image = view.FindViewById<ImageView>(Resource.Id.imgSlide);
-			Picasso.With(Activity).Load(serie.profile_image.Replace("https", "http")).Into(image);
+			Picasso.With(Activity).Load(serie.profile_image).Into(image);
 			view.FindViewById<TextView>(Resource.Id.txtSlideTitle).Text = serie.series_title;
 			image.Click += delegate
 			{

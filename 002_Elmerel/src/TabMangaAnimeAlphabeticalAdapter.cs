@@ -49,8 +49,8 @@ namespace Elmerel
 			// A page hit is sent for every row bound, so scrolling produces many hits.
 			GASInstance.Track_App_Page (section + " - Alphabethical");
 
-            // The image URL has https replaced by http; a null profile_image throws.
-            Picasso.With(vh.imgSerie.Context).Load(alphabet.data[position].profile_image.Replace("https", "http")).Into(vh.imgSerie);
+            // A null profile_image throws.
+            Picasso.With(vh.imgSerie.Context).Load(alphabet.data[position].profile_image).Into(vh.imgSerie);
             vh.title.Text = alphabet.data[position].name;
         }
 

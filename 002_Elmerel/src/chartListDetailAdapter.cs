@@ -48,17 +48,17 @@ namespace Elmerel
 			// A page view is logged on every bind, so scrolling logs it again each time a row
 			// comes back into view.
 			GAService.GetGASInstance().Track_App_Page("Chart " + section);
-			Picasso.With (context).Load (mangaAnimeChartList.media_list[position].image.Replace("https", "http")).Into (vh.imgSerie);
+			Picasso.With (context).Load (mangaAnimeChartList.media_list[position].image).Into (vh.imgSerie);
 			vh.title.Text = mangaAnimeChartList.media_list[position].series.series_title;
 			vh.chapterNumberChart.Text = mangaAnimeChartList.media_list[position].series.episode_count;
 			vh.season.Text = mangaAnimeChartList.media_list[position].series.seasons;
 
 			// Only unreleased entries, where released is "0", get a countdown with one tick every
-			// 1000 ms; released entries show all zeros.
+			// 1000 ms; released entries show all zeros. The holder's countdown from an earlier
+			// bind is stopped first, so a recycled row shows only its own entry's time.
+			vh.countDown?.Cancel ();
 			if (mangaAnimeChartList.media_list [position].released == "0") {
-				// Each bind starts a new countdown and does not stop the old one, so a recycled
-				// row can be updated by timers from earlier rows.
-				CountDown m_countDown = new CountDown (mangaAnimeChartList.media_list [position].count_down, 1000);
+				CountDown m_countDown = vh.countDown = new CountDown (mangaAnimeChartList.media_list [position].count_down, 1000);
 				m_countDown.Start ();
 				// The tick handler is attached after the first Start, and Start is then called
 				// again.

@@ -24,6 +24,7 @@ namespace Elmerel
 		public TextView timeChart { get; private set; }
 		public TextView season { get; private set; }
 		public LinearLayout chartContainer { get; private set; }
+		public CountDown countDown { get; set; }
 
 		public chartListDetailViewHolder_ (View itemView, Action<int> listener, Day mangaAnimeChartList, string section) : base (itemView)
 		{

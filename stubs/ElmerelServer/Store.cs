@@ -94,7 +94,7 @@ public class Entry
 public class Store
 {
     const int PageSize = 10;
-    const string Images = "http://img.elmerel.test/";
+    const string Images = "https://img.elmerel.test/";
     static readonly string[] SeasonNames = { "winter", "spring", "summer", "autumn" };
 
     public readonly string About;

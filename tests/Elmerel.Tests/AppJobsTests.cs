@@ -8,8 +8,9 @@ namespace Elmerel.Tests
     public class AppJobsTests
     {
         readonly APICall api = new APICall();
+        readonly ServerFixture server;
 
-        public AppJobsTests(ServerFixture server) { }
+        public AppJobsTests(ServerFixture server) { this.server = server; }
 
         static int Count(string screen, string part) => screen.Split(part).Length - 1;
 
@@ -138,7 +139,7 @@ namespace Elmerel.Tests
             phone.LogIn(me);
             var screen = phone.Do("tap username 1");
             Assert.Contains($"TextView #textTitle \"{author.Displayname}\"", screen);
-            Assert.Contains($"ImageView #imageUser <http://img.elmerel.test/avatar/{author.User_id}.png>", screen);
+            Assert.Contains($"ImageView #imageUser <https://img.elmerel.test/avatar/{author.User_id}.png>", screen);
             Assert.DoesNotContain("\"story 1\"", screen);
             Assert.Contains("\"story 1\"", phone.Do("scroll tabList"));
 
@@ -226,16 +227,21 @@ namespace Elmerel.Tests
 
             screen = phone.Do("tap btnViewAllTopMangaAnime");
             Assert.Contains("started MangaAnimeListAllActivity option=order type=popular", screen);
+            Assert.Contains("ImageView #imgSerie <https://", screen);
             Assert.Equal(10, Count(screen, "TextView #txtType"));
             Assert.Equal(20, Count(phone.Do("scroll seriesList"), "TextView #txtType"));
             Assert.Contains("started MangaAnimeDetail", phone.Do("tap txtTitle 2"));
 
             screen = phone.Do("back", "back", "page 2");
+            Assert.Contains("ImageView #imageSeasonSummer <https://", screen);
             Assert.Contains("started SeasonsDetailsActivity section=ANIME season=summer year=2026", phone.Do("tap linearSummer"));
             Assert.Contains("TextView #title \"Moonlit Garden\"", phone.Screen);
 
             phone.Do("back", "page 3");
             Assert.Equal(25, Count(phone.Screen, "TextView #title "));
+            Environment.SetEnvironmentVariable("ELMEREL_API_URL", "http://127.0.0.1:1/v1/");
+            Assert.DoesNotContain("crash:", phone.Do("scroll slideList"));
+            Environment.SetEnvironmentVariable("ELMEREL_API_URL", server.Url);
             Assert.Equal(26, Count(phone.Do("scroll slideList"), "TextView #title "));
 
             screen = phone.Do("tap imgSlide");
@@ -274,6 +280,7 @@ namespace Elmerel.Tests
             screen = phone.Do("tap notification_counter");
             Assert.Contains("started NotificationsActivity", screen);
             Assert.Contains($"{fan.Displayname} commented on your post", screen);
+            Assert.Contains("ImageView #ImageProfile <https://", screen);
             Assert.Contains($"feed_id={post}", phone.Do("tap CommentBody 2"));
             Assert.Equal(0, (await api.GetCountNotification(me.Session_id)).Data.Total);
         }

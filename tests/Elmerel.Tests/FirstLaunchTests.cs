@@ -7,7 +7,9 @@ namespace Elmerel.Tests
     [Collection("server")]
     public class FirstLaunchTests
     {
-        public FirstLaunchTests(ServerFixture server) { }
+        readonly ServerFixture server;
+
+        public FirstLaunchTests(ServerFixture server) { this.server = server; }
 
         [Fact]
         public void SignUp()
@@ -21,6 +23,15 @@ namespace Elmerel.Tests
             Assert.Contains("-- dialog: Your account was created.", screen);
             Assert.Contains("toast: The username is already taken", phone.Do("back", "tap btn_register"));
             Assert.Contains("started LoginActivity", phone.Do($"type txt_email other{name}@example.com", $"type txt_username other{name}", "tap btn_register", "dialog Ok"));
+
+            var offline = new Phone();
+            offline.Start();
+            Environment.SetEnvironmentVariable("ELMEREL_API_URL", "http://127.0.0.1:1/v1/");
+            offline.Do("tap Sign Up");
+            Environment.SetEnvironmentVariable("ELMEREL_API_URL", server.Url);
+            screen = offline.Do($"type txt_email third{name}@example.com", $"type txt_username third{name}", "type txt_password secret", "tap btn_register");
+            Assert.Contains("toast: No internet connection", screen);
+            Assert.DoesNotContain("-- dialog", screen);
         }
 
         [Fact]
@@ -34,6 +45,7 @@ namespace Elmerel.Tests
             Assert.Contains("toast: Wrong username or password", phone.Do($"type txtUsername {name}", "type txtPasswordLogin wrong", "tap btnLogin"));
             Assert.Contains("started RegisterSequence", phone.Do("type txtPasswordLogin secret", "tap btnLogin"));
             Assert.Equal(name, new Configuration().GetUserLogin()[0]);
+            Assert.NotEqual("secret", new Configuration().GetUserLogin()[1]);
             Assert.False(string.IsNullOrEmpty(Gcm.Client.GcmClient.GetRegistrationId(null)));
         }
 
@@ -44,7 +56,9 @@ namespace Elmerel.Tests
             phone.LogIn(await Phone.Account(welcomed: false));
             Assert.Contains("toast: Ready!", phone.Do("type txtUsernameFind someone", "tap btnImportData"));
             Assert.Contains("toast: Follow at least one news source", phone.Do("page 5", "tap btnRegisterFinish"));
-            Assert.Contains("toast: Subscribe to at least one title", phone.Do("page 2", "tap chkNews 1", "page 5", "tap btnRegisterFinish"));
+            var screen = phone.Do("page 2", "tap chkNews 1", "page 5", "tap btnRegisterFinish");
+            Assert.Contains("ImageView #imageFeedNews <https://", screen);
+            Assert.Contains("toast: Subscribe to at least one title", screen);
             Assert.Contains("started MainUserActivity", phone.Do("page 3", "tap chkfavorite 1", "page 4", "tap chkfavorite 2", "page 5", "tap btnRegisterFinish"));
             Assert.Contains("#username \"Anime News\"", phone.Screen);
 
@@ -61,6 +75,7 @@ namespace Elmerel.Tests
             var phone = new Phone();
             phone.LogIn(await Phone.Account());
             Assert.Contains("started MainUserActivity", phone.Screen);
+            Assert.DoesNotContain("-- dialog", phone.Do("back"));
             var screen = phone.Start();
             Assert.Contains("== MainUserActivity", screen);
             Assert.DoesNotContain("Splash", screen);
