@@ -36,16 +36,16 @@ namespace Elmerel.Core
         public async Task<string> Request(List<KeyValuePair<string, string>> data_post, string url, string message = "0", string session_id = "0", string method = "POST")
         {
             // Request catches nothing itself. A failed send, a timeout or an unreadable body
-            // propagates to the caller. Because of the blocking .Result waits below, a send
-            // failure arrives wrapped in AggregateException rather than as HttpRequestException.
-            var httpClient = new HttpClient();
+            // propagates to the caller. The client and its connections are released when the
+            // reply has been read.
+            using var httpClient = new HttpClient();
             HttpResponseMessage response;
             if (method == "GET")
             {
                 
                 // The GET branch sends only the URL and never reads data_post, so data_post may be
                 // null here. Any values the server needs must already be part of url.
-                response = httpClient.GetAsync(url).Result;
+                response = await httpClient.GetAsync(url);
             }
             else
             {
@@ -62,7 +62,7 @@ namespace Elmerel.Core
                 // fields rather than merged. Reserved characters are escaped, so a value "a&b"
                 // travels as "a%26b" and cannot split into two fields.
                 var content = new FormUrlEncodedContent(data_post);
-                response = httpClient.PostAsync(url, content).Result;
+                response = await httpClient.PostAsync(url, content);
             }
 
             var responseString = await response.Content.ReadAsStringAsync();
@@ -154,10 +154,8 @@ namespace Elmerel.Core
             }
             catch (Exception ex)
             {
-                // This failure path returns a blank Post with no "error" marker, unlike every
-                // other method here. Callers cannot tell a failed post from an empty reply by a
-                // status field.
                 Post data = new Post();
+                data.status = new Status { Type = "error" };
                 return data;
             }
         }
@@ -232,7 +230,7 @@ namespace Elmerel.Core
                 List<KeyValuePair<string, string>> data_post = new List<KeyValuePair<string, string>>() {
                     new KeyValuePair<string, string>("feed_id", id_feed  ),
                     new KeyValuePair<string, string>("session_id", session_id),
-                    new KeyValuePair<string, string>("status ", ""+status),
+                    new KeyValuePair<string, string>("status", ""+status),
                     new KeyValuePair<string, string>("auth", private_key)
                 };
                 var response = await Request(data_post, URL + "add_favorites");

@@ -72,12 +72,8 @@ namespace Elmerel.Core
 		[JsonProperty("profile_privacy")]
 		public string Profile_privacy { get; set; }
 
-		/// <summary>
-		/// The C# name must stay equal to the JSON key; the attribute, not the property name,
-		/// decides the binding.
-		/// </summary>
-		[JsonProperty("stringerests")]
-		public string stringerests { get; set; }
+		[JsonProperty("interests")]
+		public string Interests { get; set; }
 
 		[JsonProperty("profile_image")]
 		public string Profile_image { get; set; }

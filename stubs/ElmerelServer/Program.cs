@@ -10,8 +10,7 @@ var api = new Api(new Store(Path.Combine(AppContext.BaseDirectory, "seed.json"))
 
 app.MapPost("/v1/{**path}", async (HttpContext http, string path) =>
 {
-    // Keys are trimmed: the client sends the favourite flag as "status " with a space.
-    var form = (await http.Request.ReadFormAsync()).ToDictionary(f => f.Key.Trim(), f => f.Value.ToString());
+    var form = (await http.Request.ReadFormAsync()).ToDictionary(f => f.Key, f => f.Value.ToString());
     return Results.Text(JsonSerializer.Serialize(api.Answer(path, form)), "application/json");
 });
 app.Run();

@@ -256,6 +256,7 @@ namespace Elmerel.Tests
             Assert.Empty(feed.data);
             Assert.Equal("error", (await offline.login("a", "b")).status.Type);
             Assert.Equal("error", (await offline.ShareFeed("1", "x")).Type);
+            Assert.Equal("error", (await offline.AddPost("1", "x", "x")).status.Type);
             Assert.Equal("error", (await offline.GetCountNotification("x")).Status.Type);
         }
     }
