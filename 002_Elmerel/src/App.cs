@@ -146,9 +146,10 @@ namespace Elmerel
                 session_id = list[2];
             }else
             {
-                // With no saved login this opens the login screen, but execution continues, so the
-                // API calls below run with a null session_id.
+                // With no saved login this opens the login screen instead.
                 StartActivity(typeof(LoginActivity));
+                Finish();
+                return;
             }
             // These three requests run one after another, and the pager is not built until all of
             // them have returned.
@@ -233,12 +234,11 @@ namespace Elmerel
 		}
 
 		/// <summary>
-		/// Counts outside 1 to 10 are ignored, but any count above 5 would make GetItem index past
-		/// the end of CONTENT.
+		/// Counts outside 1 to CONTENT.Length are ignored, since GetItem indexes CONTENT.
 		/// </summary>
 		public void SetCount (int count)
 		{
-			if (count > 0 && count <= 10) {
+			if (count > 0 && count <= CONTENT.Length) {
 				mCount = count;
 				NotifyDataSetChanged ();
 			}
@@ -273,6 +273,9 @@ namespace Elmerel
         public static int[] chsNews;
         public static int[] chsMangaAnime;
         public static int[] chsFriends;
+
+        // Used when the framework recreates the fragment; OnCreateView then reads the page from the saved state.
+        public RegisterSequenceFragment() { }
 
         public RegisterSequenceFragment(string content, Context _context, FeedNews _feedNews, Users _listFavoriteUsers, MangaAnimeState _mangaAnimeFavorite)
         {

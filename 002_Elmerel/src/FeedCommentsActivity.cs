@@ -59,8 +59,8 @@ namespace Elmerel
             }
 
             llayout_customLoader.Visibility = ViewStates.Visible;
-            // Fills the list before the handlers below are attached; if this fetch throws, the
-            // loader stays visible and no handler is attached.
+            // Fills the list before the handlers below are attached; a failed fetch leaves it
+            // empty.
             commentsCollectios = await GetComments(session_id, feed_id);
 
             if (commentsCollectios.data.Count > 0)
@@ -71,8 +71,8 @@ namespace Elmerel
             }
             llayout_customLoader.Visibility = ViewStates.Gone;
 
-            // The box is cleared right away while the send runs in the background, so a failed
-            // send loses the typed text.
+            // The box is cleared right away while the send runs in the background; a failed send
+            // puts the text back.
             btnAddComment.Click += (sender, e) =>
             {
                 ClickAddComment(session_id, feed_id, txtAddComment.Text);
@@ -112,7 +112,13 @@ namespace Elmerel
         {
             if (Utilities.CheckForInternetConnection())
             {
-                await api.AddComment(session_id, feed_id, comment);
+                var added = await api.AddComment(session_id, feed_id, comment);
+                if (added.Type == "error")
+                {
+                    FindViewById<TextView>(Resource.Id.edtComment).Text = comment;
+                    Toast.MakeText(this, added.Message ?? GetString(Resource.String.No_Internet_Connection), ToastLength.Short).Show();
+                    return;
+                }
                 // Loads the whole list again after adding, and installs a new adapter rather than
                 // updating the old one.
                 commentsCollectios = await api.GetFeedComments(session_id, feed_id);

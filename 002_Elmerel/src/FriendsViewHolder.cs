@@ -72,7 +72,8 @@ namespace Elmerel
                         // The same RemoveFriend call is used to remove a friend and to cancel a
                         // pending request.
                         api.RemoveFriend(session_id, listFriends.Data[this.Position].User_id);
-                        // After removal the row offers add-friend again.
+                        // After removal the row offers add-friend again, and its cached flag says so.
+                        listFriends.Data[this.Position].Is_friend = "0";
                         BtnFriendRemove.Visibility = ViewStates.Gone;
                         BtnFriend.Visibility = ViewStates.Visible;
                         confirm.Dismiss();

@@ -46,6 +46,8 @@ namespace Elmerel
         Manga animeDropped;
         UserInfo userInfo;
         private FeedAdapter tabFeedAdapter;
+        /// <summary>The dialog-opening handler this tab put on the activity's fab.</summary>
+        private EventHandler fabClick;
 
         /// <summary>
         /// Used for the anime and manga tabs. The option string is passed on to
@@ -166,9 +168,10 @@ namespace Elmerel
             // the field is never touched.
             int optionManga = 1;
 
-            // Each call to this method adds another handler to the activity's fab. Every call
-            // therefore stacks one more dialog-opening handler on the same button.
-            fab.Click += async (sender, e) =>
+            // The handler from an earlier view of this tab is taken off the activity's fab first,
+            // so one tap opens one dialog.
+            fab.Click -= fabClick;
+            fab.Click += fabClick = async (sender, e) =>
             {
                 View view = inflater.Inflate(Resource.Layout.editdialog, null);
                 // The dialog is built on the RecyclerView's context, so it belongs to the same
@@ -265,7 +268,8 @@ namespace Elmerel
 
             int optionAnime = 1;
 
-            fab.Click += async (sender, e) =>
+            fab.Click -= fabClick;
+            fab.Click += fabClick = async (sender, e) =>
             {
                 View view = inflater.Inflate(Resource.Layout.editdialog, null);
                 AlertDialog.Builder editdialog = new AlertDialog.Builder(recyclerView.Context);
@@ -407,6 +411,18 @@ namespace Elmerel
 
             var _xamarinRecyclerViewOnScrollListener = new XamarinRecyclerViewOnScrollListener(layoutManager);
             recyclerView.SetAdapter(favoriteFeedAdapter);
+
+            // As in RecyclerViewFeed: GetMoreFeed appends the next page to tabFeedAdapter, here
+            // from the favourites endpoint.
+            tabFeedAdapter = favoriteFeedAdapter;
+            _xamarinRecyclerViewOnScrollListener.LoadMoreEvent += async (object sender, EventArgs e) =>
+            {
+                if (!isbusy && Utilities.CheckForInternetConnection())
+                {
+                    await GetMoreFeed(feedCollection.data.Last().Added_date_timestamp.ToString(), session_id, user_id);
+                }
+            };
+            recyclerView.AddOnScrollListener(_xamarinRecyclerViewOnScrollListener);
         }
 
         public async Task<Feed> GetMoreFeed(string timestamp, string session_id, string user_id)
@@ -449,9 +465,10 @@ namespace Elmerel
             }
             catch(Exception ex)
             {
-                throw ex;
+                // A failed load is logged, and the flag below is reset, so a later scroll can
+                // load again.
+                Console.WriteLine(ex.ToString());
             }
-            // Reset only when the request and the append finish without an exception.
             isbusy = false;
 
             return feedCollection;

@@ -58,6 +58,13 @@ namespace Elmerel
             string feed_id = Intent.GetStringExtra("feed_id");
             // This local shadows the session_id field, and every handler below captures the local.
             string session_id = Intent.GetStringExtra("session_id");
+            // The sidebar shows the saved login's user.
+            userLogin = Configuration.GetUserLoginInfo();
+            username = userLogin.User;
+            user_id = userLogin.User_id;
+            email = userLogin.Email;
+            profile_img = userLogin.User_Img;
+            header_img = userLogin.Header_Img;
             // Both extras are required. If either is missing or empty, the user is sent to
             // MainUserActivity.
             if (!string.IsNullOrEmpty(feed_id) && !string.IsNullOrEmpty(session_id))
@@ -111,6 +118,8 @@ namespace Elmerel
                 if (String.IsNullOrEmpty(feedData.data.Message_id))
                 {
                     StartActivity(typeof(MainUserActivity));
+                    Finish();
+                    return;
                 }
                 // Style 2 is a release entry. The author header and the action row are hidden and
                 // the release container is shown instead.

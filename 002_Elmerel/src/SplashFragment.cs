@@ -16,6 +16,9 @@ namespace Elmerel
 		Context context;
 		string mContent = "???";
 
+		// Used when the framework recreates the fragment; OnCreateView then reads the page from the saved state.
+		public SplashFragment() { }
+
 		public SplashFragment(String content, Context _context)
 		{
 			mContent = content;
@@ -150,7 +153,7 @@ namespace Elmerel
 		public void SetCount(int count)
 		{
 			Console.WriteLine("Setting count to " + count);
-			if (count > 0 && count <= 10)
+			if (count > 0 && count <= CONTENT.Length)
 			{
 				mCount = count;
 				NotifyDataSetChanged();

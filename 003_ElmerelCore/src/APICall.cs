@@ -406,7 +406,7 @@ namespace Elmerel.Core
         public async Task<ListComments> GetFeedComments(string session_id, string feed_id)
         {
             // Comments are fetched for one feed_id. Failure yields ListComments with Status
-            // "error".
+            // "error" and, as with the feed calls, an empty data list.
             try
             {
                 List<KeyValuePair <string, string >> data_post = new List<KeyValuePair<string, string>>() {
@@ -421,6 +421,7 @@ namespace Elmerel.Core
             catch (Exception ex)
             {
                 ListComments data = new ListComments();
+                data.data = new List<CommentObject>();
                 data.status = new Status { Type = "error" };
                 return data;
             }

@@ -96,13 +96,14 @@ namespace Elmerel.Tests
             Assert.Contains("[ic_favorite_star_full]", phone.Do("tap btn_favorite"));
             Assert.Contains("[shared_done]", phone.Do("tap btn_shared"));
             Assert.Contains("started MangaAnimeDetail serie_id=1 section_name=anime", phone.Do("tap link_title"));
+            Assert.Contains($"TextView #sidebar_username \"{me.Displayname}\"", phone.Do("back", "tap fragment_feed_back_btn"));
         }
 
         [Fact]
         public async Task Comments()
         {
             var me = await Phone.Account();
-            await Post(me, "discuss");
+            string discuss = await Post(me, "discuss");
             await api.AddFollow(me.Session_id, await UserId(me, "Hana"));
             var phone = new Phone();
             phone.LogIn(me);
@@ -117,6 +118,18 @@ namespace Elmerel.Tests
 
             Assert.Contains("can_comment=False", phone.Do("back", $"tap btn_comment {hana}"));
             Assert.DoesNotContain("edtComment", phone.Screen);
+
+            phone.Do("back");
+            phone.Do($"tap btn_comment {Row(phone.Screen, "discuss")}");
+            await api.DeleteFeed(discuss, me.Session_id);
+            phone.Do("type edtComment too late");
+            Assert.Contains("EditText #edtComment \"too late\"", phone.Do("tap btnAddComment"));
+            phone.Do("back");
+            Environment.SetEnvironmentVariable("ELMEREL_API_URL", "http://127.0.0.1:1/v1/");
+            screen = phone.Do($"tap btn_comment {Row(phone.Screen, "Only my friends")}");
+            Environment.SetEnvironmentVariable("ELMEREL_API_URL", server.Url);
+            Assert.Contains("== FeedCommentsActivity", screen);
+            Assert.DoesNotContain("crash:", screen);
         }
 
         [Fact]
@@ -131,7 +144,10 @@ namespace Elmerel.Tests
             var friend = await Phone.Account();
             await api.AddFriend(author.Session_id, friend.User_id);
             await api.AddFriend(friend.Session_id, author.User_id);
-            await api.FavoriteFeed((await api.GetListFeedByUser(author.Session_id, author.User_id)).data[3].Message_id, author.Session_id, true);
+            var stories = (await api.GetListFeedByUser(author.Session_id, author.User_id)).data;
+            stories.AddRange((await api.GetMoreListFeedByUser(author.Session_id, author.User_id, stories[9].Added_date_timestamp.ToString())).data);
+            foreach (var story in stories)
+                await api.FavoriteFeed(story.Message_id, author.Session_id, true);
             var me = await Phone.Account();
             await api.AddFollow(me.Session_id, author.User_id);
 
@@ -153,7 +169,10 @@ namespace Elmerel.Tests
             Assert.Contains("TextView #valueStatus \"Completed\"", phone.Screen);
             Assert.DoesNotContain("\"Moonlit Garden\"", phone.Screen);
             Assert.Contains("\"Iron Lotus\"", phone.Do("page 3"));
-            Assert.Contains("\"story 8\"", phone.Do("page 4"));
+            screen = phone.Do("page 4");
+            Assert.Contains("\"story 8\"", screen);
+            Assert.DoesNotContain("\"story 11\"", screen);
+            Assert.Contains("\"story 11\"", phone.Do("scroll tabList"));
             Assert.Contains($"TextView #FriendName \"{friend.Displayname}\"", phone.Do("page 5"));
             Assert.Contains($"TextView #FriendName \"{me.Displayname}\"", phone.Do("page 6"));
 
@@ -196,6 +215,8 @@ namespace Elmerel.Tests
             Assert.Contains("Remove this friend?", otherPhone.Do("back", "menu home", "menu Profile", "page 5", "tap BtnFriendRemove"));
             otherPhone.Do("dialog OK");
             Assert.Empty((await api.GetUserFriends(other.Session_id, other.User_id)).Data);
+            otherPhone.Do("tap BtnFriend");
+            Assert.Equal("U", (await api.GetUserInfo(other.Session_id, me.User_id)).data.is_friend.status);
 
             await api.AddFriend(me.Session_id, other.User_id);
             await api.AddFriend(other.Session_id, me.User_id);
@@ -283,6 +304,10 @@ namespace Elmerel.Tests
             Assert.Contains("ImageView #ImageProfile <https://", screen);
             Assert.Contains($"feed_id={post}", phone.Do("tap CommentBody 2"));
             Assert.Equal(0, (await api.GetCountNotification(me.Session_id)).Data.Total);
+            await api.DeleteFeed(post, me.Session_id);
+            screen = phone.Do("back", "tap CommentBody 2");
+            Assert.Contains("started MainUserActivity", screen);
+            Assert.DoesNotContain("crash:", screen);
         }
 
         [Fact]
