@@ -40,6 +40,8 @@ namespace Elmerel
 				session_id = getUserInfo[2];
 			}else{
 				StartActivity(typeof(LoginActivity));
+				Finish();
+				return;
 			}
 			var AboutUsInfo = await api.GetAboutUsInfo(session_id);
 			msg.Text = AboutUsInfo.data.message;

@@ -101,9 +101,9 @@ namespace Elmerel
 			}
 			else
 			{
-				// The login screen is started but this method keeps running, so the calls below go
-				// out with session_id still null.
 				this.StartActivity(typeof(LoginActivity));
+				Finish();
+				return;
 			}
 
 			SetSupportActionBar(toolbar);

@@ -335,12 +335,17 @@ namespace Elmerel
                 
                 adapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                 spinner.Adapter = adapter;
-                btnImport.Click += (sender,e)=>{ 
+                btnImport.Click += async (sender,e)=>{ 
                     if(!String.IsNullOrEmpty(txtUsername.Text))
                     {    
-                        // The import request is not awaited, so "Ready!" appears and the field is
-                        // cleared before the server responds.
-                        api.ImportList(session_id, user_id, txtUsername.Text, spinner.SelectedItem.ToString() );
+                        // "Ready!" appears and the field is cleared only when the server took the
+                        // import; otherwise its answer is shown.
+                        var imported = await api.ImportList(session_id, user_id, txtUsername.Text, spinner.SelectedItem.ToString() );
+                        if (imported.status.Type == "error")
+                        {
+                            Toast.MakeText(btnImport.Context, imported.status.Message ?? GetString(Resource.String.NoInternet), ToastLength.Long).Show();
+                            return;
+                        }
                         Toast.MakeText(btnImport.Context, "Ready!", ToastLength.Long).Show();
                         txtUsername.Text = string.Empty;
                     }
@@ -386,7 +391,7 @@ namespace Elmerel
                 v = inflater.Inflate(Resource.Layout.RegisterFinish, null);
                 var btnFinish = v.FindViewById<Button>(Resource.Id.btnRegisterFinish);
 
-                btnFinish.Click += (sender, e) =>
+                btnFinish.Click += async (sender, e) =>
                 {
                     // Finishing requires at least one news feed first and then at least one
                     // favourite title; each missing step shows its own toast, and no people need
@@ -395,10 +400,13 @@ namespace Elmerel
                     {
                         if(validMangaAnime > 0)
                         {
-                            // UpdateWelcome is not awaited, so the main screen opens whether or
-                            // not the server has recorded that signup is done.
-                            api.UpdateWelcome(this.user_id, this.session_id);
-                            StartActivity(new Intent( btnFinish.Context, typeof(MainUserActivity)));
+                            // The main screen opens only once the server has recorded that signup
+                            // is done; otherwise its answer is shown.
+                            var welcome = await api.UpdateWelcome(this.user_id, this.session_id);
+                            if (welcome.status.Type == "error")
+                                Toast.MakeText(btnFinish.Context, welcome.status.Message ?? GetString(Resource.String.NoInternet), ToastLength.Long).Show();
+                            else
+                                StartActivity(new Intent( btnFinish.Context, typeof(MainUserActivity)));
                         }else
                         {
                             Toast.MakeText(btnFinish.Context, GetString(Resource.String.favoriteAnime), ToastLength.Long).Show();

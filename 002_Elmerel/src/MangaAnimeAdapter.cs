@@ -174,6 +174,8 @@ namespace Elmerel
             {
                 Square.Picasso.Picasso.With(context).Load(mangas.data[position].Image).Into(vh.Image);
             }
+            else
+                vh.Image.SetImageDrawable(null);
             
             vh.MangaName.Text = mangas.data[position].Main_title;
             vh.ValueRate.Text = mangas.data[position].Score;

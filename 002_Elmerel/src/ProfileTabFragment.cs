@@ -541,6 +541,9 @@ namespace Elmerel
                     break;
             }
 
+            // The list holds only this status's items, even when a load for another status ended
+            // after the tap cleared it.
+            tabMangaAdapter.mangas.data.Clear();
             if (mangaCollections.data.Count > 0)
             {
                 foreach (MangaDetail obj in mangaCollections.data)
@@ -615,6 +618,7 @@ namespace Elmerel
                     break;
             }
 
+            tabAnimeAdapter.mangas.data.Clear();
             if (animeCollections.data.Count > 0)
             {
                 foreach (MangaDetail obj in animeCollections.data)

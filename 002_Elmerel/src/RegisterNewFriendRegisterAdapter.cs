@@ -41,11 +41,12 @@ namespace Elmerel
 		public override void OnBindViewHolder (RecyclerView.ViewHolder holder, int position)
 		{
 			NewFriendRegisterViewHolder_ vh = holder as NewFriendRegisterViewHolder_;
-			// With no profile image, Picasso is not called and the ImageView keeps whatever it
-			// showed, so a recycled row can show a previous user's picture.
+			// With no profile image, Picasso is not called and the row shows the placeholder, not a
+			// previous user's picture.
 			if (!string.IsNullOrEmpty(listFavoriteUsers.data[position].Profile_image)) {
 				Picasso.With (vh.image.Context).Load (listFavoriteUsers.data [position].Profile_image).Placeholder (Resource.Drawable.imageelmerel).Into (vh.image);
-			}
+			} else
+				vh.image.SetImageResource (Resource.Drawable.imageelmerel);
 			vh.name.Text = listFavoriteUsers.data[position].Displayname;
 			// Both states are set because a recycled holder keeps the last row's checkbox state.
 			if(RegisterSequenceFragment.chsFriends[position] == 1)

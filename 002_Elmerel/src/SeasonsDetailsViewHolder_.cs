@@ -23,9 +23,11 @@ namespace Elmerel
             imgSerie.Click += (object sender, EventArgs e) =>
             {
                 Intent intent = new Intent(imgSerie.Context, typeof(MangaAnimeDetail));
-                // The series id is read at tap time through Position, so it follows the row's
-                // current adapter position.
-                intent.PutExtra("serie_id", mangaAnimeList.data[base.Position].series_id);
+                // The series id is read at tap time through AdapterPosition, so it follows the
+                // row's current item; a row that is being removed has none.
+                if (AdapterPosition < 0)
+                    return;
+                intent.PutExtra("serie_id", mangaAnimeList.data[AdapterPosition].series_id);
                 intent.PutExtra("section_name", section);
                 imgSerie.Context.StartActivity(intent);
             };

@@ -82,7 +82,7 @@ namespace Elmerel
 
 			// The login list is read by index: 0 is the username, 2 the session, 3 the user id, 4
 			// the email, 5 the profile image and 6 the header image. An empty list opens the login
-			// screen, but this method still goes on.
+			// screen instead.
 			if(userinfo.Count > 0)
 			{
 				session_id = userinfo[2];
@@ -93,10 +93,11 @@ namespace Elmerel
 				my_user_id = userinfo[3];
 			}else{
 				StartActivity(typeof(LoginActivity));
+				Finish();
+				return;
 			}
 
-			// This is awaited before any view that depends on userInfo is filled in. If the login
-			// list was empty, session_id is still null at this point.
+			// This is awaited before any view that depends on userInfo is filled in.
 			userInfo = await api.GetUserInfo(session_id, user_id);
 
 			username = userInfo.data.displayname;
@@ -181,7 +182,7 @@ namespace Elmerel
 				{
 					btnFollow.Text = GetString(Resource.String.following);
 					btnFollow.SetBackgroundColor(Color.Gray);
-					api.FollowUser(session_id, user_id);
+					await api.FollowUser(session_id, user_id);
 					// Refetching keeps is_following current, so the next tap chooses the correct
 					// branch.
 					userInfo = await api.GetUserInfo(session_id, user_id);
@@ -219,9 +220,11 @@ namespace Elmerel
 				// request.
 				if(String.IsNullOrEmpty(userInfo.data.is_friend.friend_id) && userInfo.data.is_friend.status != "U")
 				{
-					api.AddFriend(session_id, userInfo.data.user_id);
+					var adding = api.AddFriend(session_id, userInfo.data.user_id);
 					item.SetIcon(Resource.Drawable.friends_request);
 					RunOnUiThread(async () => {
+						// The refetch waits for the request, so it sees the new friend status.
+						await adding;
 						userInfo = await api.GetUserInfo(session_id, userInfo.data.user_id);
 					});
 				}
