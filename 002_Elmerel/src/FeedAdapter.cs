@@ -32,7 +32,6 @@ namespace Elmerel
 		public event EventHandler<int> ItemClick;
 
 		public Feed mFeed;
-		public APICall  api;
 		public string session_id;
 		public string section;
 		public Context context;
@@ -42,7 +41,6 @@ namespace Elmerel
 		public FeedAdapter(Feed feed, string id, string _section, UserInfo _userInfo, int widthScreen)
 		{
 			mFeed = feed;
-			api = new APICall();
 			session_id = id;
 			section = _section;
 			userInfo = _userInfo;

@@ -20,7 +20,6 @@ namespace Elmerel
     public class FeedFavoriteAdapter : RecyclerView.Adapter
     {
         public Elmerel.Core.Feed mFeed;
-        public APICall api;
         public string session_id;
         public string section;
         public Context context;
@@ -29,7 +28,6 @@ namespace Elmerel
         {
             
                 mFeed = feed;
-                api = new APICall();
                 session_id = id;
                 section = _section;
             
