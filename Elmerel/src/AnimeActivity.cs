@@ -309,15 +309,7 @@ namespace Elmerel
 
 			recyclerView.SetLayoutManager(layoutManager);
 
-			var newThisWeeks = newThisWeek;
-
-			var currentlyOut = currentlyoOut;
-
-			var upComing = upcoming;
-
-			var populars = popular;
-
-			var Adapter = new MangaAnimeTabNewAdapter(newThisWeeks, currentlyOut, upComing, populars, section);
+			var Adapter = new MangaAnimeTabNewAdapter(newThisWeek, currentlyoOut, upcoming, popular, section);
 
 			recyclerView.SetAdapter(Adapter);
 		}
