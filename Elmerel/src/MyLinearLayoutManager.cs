@@ -63,7 +63,7 @@ namespace Elmerel
                 case MeasureSpecMode.Exactly:
                     // With Exactly, the parent's size replaces the measured sum; AtMost and
                     // Unspecified keep the sum.
-                    width = Convert.ToInt32(widthSize);
+                    width = widthSize;
                     break;
                 case MeasureSpecMode.AtMost:
                 case MeasureSpecMode.Unspecified:
@@ -73,7 +73,7 @@ namespace Elmerel
             switch (heightMode)
             {
                 case MeasureSpecMode.Exactly:
-                    height = Convert.ToInt32(heightSize);
+                    height = heightSize;
                     break;
                 case MeasureSpecMode.AtMost:
                 case MeasureSpecMode.Unspecified:

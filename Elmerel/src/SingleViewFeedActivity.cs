@@ -200,7 +200,7 @@ namespace Elmerel
                         // The share call is not awaited, so the icon switches to shared_done
                         // whatever the server answers.
                         api.ShareFeed(feedData.data.Message_id, session_id);
-                        ((TextView)btnShared).SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.shared_done, 0, 0, 0);
+                        btnShared.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.shared_done, 0, 0, 0);
                     }
                     else
                     {
@@ -216,12 +216,12 @@ namespace Elmerel
                         api.FavoriteFeed(feedData.data.Message_id, session_id, feedData.data.Favorite ? false : true);
                         if (!feedData.data.Favorite)
                         {
-                            ((TextView)btnFavorite).SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.ic_favorite_star_full, 0, 0, 0);
+                            btnFavorite.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.ic_favorite_star_full, 0, 0, 0);
                             feedData.data.Favorite = true;
                         }
                         else
                         {
-                            ((TextView)btnFavorite).SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.ic_favorite_star, 0, 0, 0);
+                            btnFavorite.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.ic_favorite_star, 0, 0, 0);
                             feedData.data.Favorite = false;
                         }
                     }
@@ -234,19 +234,19 @@ namespace Elmerel
                 // shows the shared icon.
                 if (feedData.data.Shares != "0")
                 {
-                    ((TextView)btnShared).SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.shared_done, 0, 0, 0);
+                    btnShared.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.shared_done, 0, 0, 0);
                 }
                 else
                 {
-                    ((TextView)btnShared).SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.shared, 0, 0, 0);
+                    btnShared.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.shared, 0, 0, 0);
                 }
                 if (feedData.data.Favorite)
                 {
-                    ((TextView)btnFavorite).SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.ic_favorite_star_full, 0, 0, 0);
+                    btnFavorite.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.ic_favorite_star_full, 0, 0, 0);
                 }
                 else
                 {
-                    ((TextView)btnFavorite).SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.ic_favorite_star, 0, 0, 0);
+                    btnFavorite.SetCompoundDrawablesRelativeWithIntrinsicBounds(Resource.Drawable.ic_favorite_star, 0, 0, 0);
                 }
                 mAdView = FindViewById<AdView>(Resource.Id.adView);
                 AdRequest adRequest = new AdRequest.Builder().Build();
