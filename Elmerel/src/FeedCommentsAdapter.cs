@@ -93,7 +93,7 @@ namespace Elmerel
                 // The icon is hidden as soon as the dialog opens, whether or not the deletion is
                 // confirmed. The next bind restores it from Can_delete.
                 Delete.Visibility = ViewStates.Gone;
-                LayoutInflater layoutInflater = (LayoutInflater)context.GetSystemService("layout_inflater");
+                LayoutInflater layoutInflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
                 View view = layoutInflater.Inflate(Resource.Layout.ShareAlert, null);
                 AlertDialog.Builder dialogLogin = new AlertDialog.Builder(context);
                 dialogLogin.SetView(view);

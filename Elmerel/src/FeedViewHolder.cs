@@ -186,7 +186,7 @@ namespace Elmerel
                 if (section != "profile")
                 {
                     
-                    LayoutInflater layoutInflater = (LayoutInflater)context.GetSystemService("layout_inflater");
+                    LayoutInflater layoutInflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
                     View view = layoutInflater.Inflate(Resource.Layout.ShareAlert, null);
                     AlertDialog.Builder dialogLogin = new AlertDialog.Builder(context);
                     dialogLogin.SetView(view);
