@@ -59,7 +59,7 @@ namespace Elmerel
 			layoutButton.SetPadding (0, 80, 0, 0);
 
 			Button loginbtn = new Button (Activity);
-			loginbtn.LayoutParameters = new TableLayout.LayoutParams (-1, -1, 1.0f);
+			loginbtn.LayoutParameters = new TableLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent, 1.0f);
 			loginbtn.Text = "Login";
 			loginbtn.Gravity = GravityFlags.Left;
 			loginbtn.SetPadding (0,50,0,0);
@@ -67,7 +67,7 @@ namespace Elmerel
 			loginbtn.SetTextColor (Android.Graphics.Color.White);
 
 			Button registrarbtn = new Button (Activity);
-			registrarbtn.LayoutParameters = new TableLayout.LayoutParams (-1, -1, 1.0f);
+			registrarbtn.LayoutParameters = new TableLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent, 1.0f);
 			registrarbtn.Text = "Sign Up";
 			registrarbtn.Gravity = GravityFlags.Right;
 			registrarbtn.SetPadding (0,50,0,0);
